@@ -524,7 +524,7 @@ namespace TianMaoTaoBao_WholePage
             string sku = "";
          
             string str = webBrowser1.GetMainFrame().GetSourceAsync().Result;
-            List<string> skulist = Helper.str_FindStr(str, "<li data-value=", "</li>", 0, true, false, false, "", "", "", "");
+            List<string> skulist = BaseTools.str_FindStr(str, "<li data-value=", "</li>", 0, true, false, false, "", "", "", "");
             // The li count is taken once, before any click, and every loop below walks that many
             // elements by index.
             Task<JavascriptResponse> jsval = webBrowser1.EvaluateScriptAsync("document.getElementsByTagName('li').length", null);

@@ -141,6 +141,9 @@ namespace LiaoTianFu
         [DllImport("user32.dll", CharSet = CharSet.Auto)]
         public static extern int MoveWindow(nint hWnd, int x, int y, int nWidth, int nHeight, bool BRePaint);
 
+        [DllImport("winmm.dll")]
+        public static extern int mciSendString(string lpstrCommand, string lpstrReturnString, int uReturnLength, nint hwndCallback);
+
         private void Form1_Load(object sender, EventArgs e)
         {
             try
@@ -433,6 +436,9 @@ namespace LiaoTianFu
         {
             try
             {
+                Form1.mciSendString("close tishi", null, 0, (nint)0L);
+                Form1.mciSendString("open \"" + mp3Path + "\" type mpegvideo alias tishi", null, 0, (nint)0L);
+                Form1.mciSendString("play tishi", null, 0, (nint)0L);
             }
             catch (Exception)
             {
@@ -517,6 +523,14 @@ namespace LiaoTianFu
         {
             try
             {
+                if (this.rb_MoRenTiShi.Checked)
+                {
+                    this.boFangMp3(Directory.GetCurrentDirectory() + "\\DxTiShi.mp3");
+                }
+                else if (this.rb_ZiDingYi.Checked)
+                {
+                    this.boFangMp3(this.txt_mp3path.Text);
+                }
             }
             catch (Exception)
             {
@@ -688,6 +702,7 @@ namespace LiaoTianFu
             this.ch_2.Width = 72;
             this.columnHeader1.Text = "未读";
             this.columnHeader1.Width = 70;
+            this.timer1.Enabled = true;
             this.timer1.Interval = 30000;
             this.timer1.Tick += new EventHandler(this.timer1_Tick);
             this.cb_voiceTiXing.AutoSize = true;
@@ -745,10 +760,13 @@ namespace LiaoTianFu
             this.rb_MoRenTiShi.Text = "软件默认提示音";
             this.rb_MoRenTiShi.UseVisualStyleBackColor = true;
             this.rb_MoRenTiShi.CheckedChanged += new EventHandler(this.rb_MoRenTiShi_CheckedChanged);
+            this.timer3.Enabled = true;
             this.timer3.Interval = 60000;
             this.timer3.Tick += new EventHandler(this.timer3_Tick);
+            this.timer4.Enabled = true;
             this.timer4.Interval = 1000;
             this.timer4.Tick += new EventHandler(this.timer4_Tick);
+            this.timer2.Enabled = true;
             this.timer2.Interval = 60000;
             this.timer2.Tick += new EventHandler(this.timer2_Tick);
             this.button1.Location = new Point(29, 14);
