@@ -89,9 +89,9 @@ namespace TianMaoTaoBao_WholePage
             {
                 url = Program.caigouUrl;
                 txt_wangzhi.Text = url;
+                OrderIds = Program.OrderNo;
             }
-            // BindPage reads OrderIds, so it has to run after OrderIds is set above. With a single
-            // URL, OrderIds keeps its initial value here.
+            // BindPage reads OrderIds, so it has to run after OrderIds is set above.
             BindPage();
             //缓存
             string cache = "";
@@ -568,7 +568,7 @@ namespace TianMaoTaoBao_WholePage
                     ss1 = "\",\"duoPrice";
                     List<string> result2 = BaseTools.str_FindStr(content, ss, ss1, 0, false, false, false, "", "", "", "");
                     //采购单编号 采购价 采购账号 采购日期
-                    string sql = " update Order_Info set BuyOrderNo='" + SqlText(result[0]) + "',PurchasingPrice='" + SqlText(result2[0]) + "',PurchasingAccount='" + SqlText(caigouzh) + "',PurchasingTime='" + Helper.GetTimeStamp(DateTime.Now) + "' where OrderNo='" + SqlText(Program.OrderNo) + "'   ";
+                    string sql = " update Order_Info set BuyOrderNo='" + SqlText(result[0]) + "',PurchasingPrice='" + SqlText(result2[0]) + "',PurchasingAccount='" + SqlText(caigouzh) + "',PurchasingTime='" + Helper.GetTimeStamp(DateTime.Now) + "' where OrderNo='" + SqlText(OrderIds) + "'   ";
                     SQLiteHelper.CUDData(sql, Order_Db);
                     //删除临时收货地址
                     if (address_id != "" && IsShiXiao != true)

@@ -99,6 +99,11 @@ namespace CefSharp.WinForms
         /// </summary>
         public Task<string> GetSourceAsync()
         {
+            if (IsDisposed)
+            {
+                // A closed browser never answers.
+                return new TaskCompletionSource<string>().Task;
+            }
             lock (Cef.EngineLock)
             {
                 return Task.FromResult(document == null ? "" : document.DocumentElement.OuterHtml);
@@ -121,6 +126,10 @@ namespace CefSharp.WinForms
         public Task<JavascriptResponse> EvaluateScriptAsync(string script, TimeSpan? timeout = null)
         {
             JavascriptResponse response = new JavascriptResponse();
+            if (IsDisposed)
+            {
+                return new TaskCompletionSource<JavascriptResponse>().Task;
+            }
             lock (Cef.EngineLock)
             {
                 try

@@ -27,6 +27,7 @@ static class Program
     static int defaultAddressId;
     static readonly List<string> notes = new List<string>();
     static readonly object state = new object();
+    static readonly JsonSerializerOptions plain = new JsonSerializerOptions { Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
     static void Main(string[] args)
     {
@@ -181,13 +182,13 @@ static class Program
             {
                 JsonArray all = JsonNode.Parse(File.ReadAllText(Path.Combine(site, "regions.json"))).AsArray();
                 IEnumerable<JsonNode> regions = all.Where(r => r["parent_id"].ToString() == last).Select(r => r.DeepClone());
-                return "{" + ServerTime() + ",\"regions\":" + new JsonArray(regions.ToArray()).ToJsonString() + "}";
+                return "{" + ServerTime() + ",\"regions\":" + new JsonArray(regions.ToArray()).ToJsonString(plain) + "}";
             }
             if (method == "POST" && path == "/proxy/api/api/origenes/address")
             {
                 int id = nextAddressId++;
                 addresses[id] = JsonNode.Parse(body);
-                Console.WriteLine("address created " + id + ": " + addresses[id].ToJsonString(new JsonSerializerOptions { Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping }));
+                Console.WriteLine("address created " + id + ": " + addresses[id].ToJsonString(plain));
                 return "{\"address_id\":\"" + id + "\"," + ServerTime() + "}";
             }
             int key;
