@@ -45,6 +45,9 @@ namespace Tests
             process.BeginOutputReadLine();
             Assert.True(Ui.WaitFor(() => Has("listening"), 30));
             WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", port);
+            // Each form leaves its thumbnail's response open, one per program run; many forms
+            // run in this one process.
+            ServicePointManager.DefaultConnectionLimit = 100;
         }
 
         /// <summary>
@@ -88,16 +91,26 @@ namespace Tests
         public Ui(Func<Form> create, Action<Form> beforeShow = null)
         {
             ManualResetEventSlim shown = new ManualResetEventSlim();
+            Exception failure = null;
             thread = new Thread(() =>
             {
-                Form = create();
-                beforeShow?.Invoke(Form);
-                Form.Shown += (s, e) => shown.Set();
-                Application.Run(Form);
+                try
+                {
+                    Form = create();
+                    beforeShow?.Invoke(Form);
+                    Form.Shown += (s, e) => shown.Set();
+                    Application.Run(Form);
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                    shown.Set();
+                }
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             Assert.True(shown.Wait(TimeSpan.FromSeconds(60)), "the form did not show");
+            Assert.Null(failure);
         }
 
         public T Read<T>(Func<T> read)
@@ -115,7 +128,12 @@ namespace Tests
         /// </summary>
         public T Get<T>(string name)
         {
-            return (T)Form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(Form);
+            return Field<T>(Form, name);
+        }
+
+        public static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
         }
 
         public void Set(string name, object value)
@@ -123,9 +141,18 @@ namespace Tests
             Form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(Form, value);
         }
 
+        /// <summary>
+        /// Calls a private method of the form on the calling thread, as the form's own worker
+        /// threads do.
+        /// </summary>
         public object Call(string name, params object[] args)
         {
-            return Read(() => Form.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Form, args));
+            return Form.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Form, args);
+        }
+
+        public void Click(string button)
+        {
+            Do(() => Get<Button>(button).PerformClick());
         }
 
         public string Text(string control)

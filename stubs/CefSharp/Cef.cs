@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Threading;
 using System.Threading.Tasks;
 using AngleSharp.Dom;
 using AngleSharp.Io;
@@ -15,11 +16,6 @@ namespace CefSharp
 {
     public static class Cef
     {
-        /// <summary>
-        /// One lock serialises every browser's engine, since several threads call it at once.
-        /// </summary>
-        internal static readonly object EngineLock = new object();
-
         internal static CefSettings Settings = new CefSettings();
 
         internal static readonly CookieStore Cookies = new CookieStore();
@@ -37,6 +33,43 @@ namespace CefSharp
         public static ICookieManager GetGlobalCookieManager()
         {
             return Cookies;
+        }
+    }
+
+    /// <summary>
+    /// One lock serialises every browser's engine, since several threads call it at once. The
+    /// callers take turns in the order they came, as Chromium answers them in order.
+    /// </summary>
+    internal sealed class EngineLock : IDisposable
+    {
+        private static readonly object gate = new object();
+
+        private static readonly EngineLock held = new EngineLock();
+
+        private static long next;
+
+        private static long serving;
+
+        public static EngineLock Take()
+        {
+            lock (gate)
+            {
+                long ticket = next++;
+                while (ticket != serving)
+                {
+                    Monitor.Wait(gate);
+                }
+            }
+            return held;
+        }
+
+        public void Dispose()
+        {
+            lock (gate)
+            {
+                serving++;
+                Monitor.PulseAll(gate);
+            }
         }
     }
 

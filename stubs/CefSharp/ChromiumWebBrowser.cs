@@ -31,6 +31,11 @@ namespace CefSharp.WinForms
 
         private readonly string startAddress;
 
+        /// <summary>
+        /// The page's title and text, as the control shows them.
+        /// </summary>
+        private string screenText = "";
+
         public ChromiumWebBrowser(string address, object requestContext = null)
         {
             startAddress = address;
@@ -104,7 +109,7 @@ namespace CefSharp.WinForms
                 // A closed browser never answers.
                 return new TaskCompletionSource<string>().Task;
             }
-            lock (Cef.EngineLock)
+            using (EngineLock.Take())
             {
                 return Task.FromResult(document == null ? "" : document.DocumentElement.OuterHtml);
             }
@@ -130,7 +135,7 @@ namespace CefSharp.WinForms
             {
                 return new TaskCompletionSource<JavascriptResponse>().Task;
             }
-            lock (Cef.EngineLock)
+            using (EngineLock.Take())
             {
                 try
                 {
@@ -164,12 +169,7 @@ namespace CefSharp.WinForms
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            string text;
-            lock (Cef.EngineLock)
-            {
-                text = document == null ? "" : document.Title + "\r\n\r\n" + (document.Body == null ? "" : document.Body.TextContent);
-            }
-            e.Graphics.DrawString(text, Font, Brushes.Black, ClientRectangle);
+            e.Graphics.DrawString(screenText, Font, Brushes.Black, ClientRectangle);
         }
 
         private void Enqueue(DocumentRequest request, int historyTarget)
@@ -186,7 +186,7 @@ namespace CefSharp.WinForms
         /// </summary>
         private void LoadNow(DocumentRequest request, int historyTarget)
         {
-            lock (Cef.EngineLock)
+            using (EngineLock.Take())
             {
                 try
                 {
@@ -200,6 +200,7 @@ namespace CefSharp.WinForms
                     return;
                 }
                 Address = document.Url;
+                screenText = document.Title + "\r\n\r\n" + (document.Body == null ? "" : document.Body.TextContent);
                 lock (history)
                 {
                     if (historyTarget < 0)
