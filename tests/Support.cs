@@ -239,6 +239,19 @@ namespace Tests
             return Process.Start(Path.Combine(dir, name), "600");
         }
 
+        /// <summary>
+        /// The processes running that .exe under Mono.
+        /// </summary>
+        public static Process[] Running(string exe)
+        {
+            return Process.GetProcesses().Where(p => File.Exists("/proc/" + p.Id + "/cmdline") && File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains(exe)).ToArray();
+        }
+
+        public static string[] Arguments(Process p)
+        {
+            return File.ReadAllText("/proc/" + p.Id + "/cmdline").TrimEnd('\0').Split('\0');
+        }
+
         public static void Copy(string builtFile)
         {
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, builtFile), Path.Combine(Directory.GetCurrentDirectory(), builtFile));

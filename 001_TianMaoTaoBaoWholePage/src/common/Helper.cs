@@ -81,15 +81,20 @@ namespace TianMaoTaoBao_WholePage.common
         }
 
         /// <summary>
-        /// Ends every process of that name, this one included.
+        /// Ends every process of that name, this one included. Under Mono a program runs as
+        /// "mono path\name.exe", and a path written with '\\' hides the name from Mono.
         /// </summary>
         public static void KillProcess(string name)
         {
-            foreach (Process p in Process.GetProcessesByName(name))
+            foreach (Process p in Process.GetProcesses())
             {
                 try
                 {
-                    p.Kill();
+                    string cmdline = "/proc/" + p.Id + "/cmdline";
+                    if (p.ProcessName == name || (File.Exists(cmdline) && File.ReadAllText(cmdline).Split('\0').Any(arg => arg.Split('/', '\\').Last() == name + ".exe")))
+                    {
+                        p.Kill();
+                    }
                 }
                 catch (Exception)
                 {
