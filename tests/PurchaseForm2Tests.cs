@@ -79,6 +79,14 @@ namespace Tests
         }
 
         /// <summary>
+        /// Waits until this window has set the order's address through the API.
+        /// </summary>
+        private bool AddressSet(Ui ui)
+        {
+            return Ui.WaitFor(() => ui.Get<string>("address_id") != "" && stub.Has("address default " + ui.Get<string>("address_id")), 20);
+        }
+
+        /// <summary>
         /// The buyer confirms the spec and pays; the group page follows.
         /// </summary>
         private static void ConfirmAndPay(Ui ui)
@@ -118,10 +126,9 @@ namespace Tests
             int mark = stub.Mark;
             using (Ui ui = Start(Goods, "P001"))
             {
-                Assert.True(Ui.WaitFor(() => stub.Has("address default", mark), 20));
+                Assert.True(AddressSet(ui));
                 Assert.Equal("发起拼单,红色,L", Eval(ui, Clicked));
                 Assert.True(stub.Has("\"name\":\"李四\",\"mobile\":\"13900000000\",\"province_id\":2,\"city_id\":20,\"district_id\":200,\"address\":\"文三路1号\"", mark));
-                Assert.True(stub.Has("address default " + ui.Get<string>("address_id"), mark));
                 Assert.True(Logged(ui, "正在自动设置收货地址"));
             }
         }
@@ -129,10 +136,9 @@ namespace Tests
         [Fact]
         public void P4_on_checkout_saves_the_cookie_and_picks_the_second_payment()
         {
-            int mark = stub.Mark;
             using (Ui ui = Start(Goods, "P001"))
             {
-                Assert.True(Ui.WaitFor(() => stub.Has("address default", mark), 20));
+                Assert.True(AddressSet(ui));
                 Browser(ui).ExecuteScriptAsync("document.getElementById('J_Confirm').click()");
                 Assert.True(At(ui, "order_checkout.html"));
                 Assert.True(Ui.WaitFor(() => Eval(ui, Clicked) == "支付宝", 20));
@@ -147,7 +153,7 @@ namespace Tests
             int mark = stub.Mark;
             using (Ui ui = Start(Goods, "P001"))
             {
-                Assert.True(Ui.WaitFor(() => stub.Has("address default", mark), 20));
+                Assert.True(AddressSet(ui));
                 string addressId = ui.Get<string>("address_id");
                 ConfirmAndPay(ui);
                 Assert.True(Logged(ui, "采购结束", 30));
@@ -208,17 +214,15 @@ namespace Tests
         [Fact]
         public void Spec_values_are_matched_in_one_group_or_in_two()
         {
-            int mark = stub.Mark;
             using (Ui ui = Start(Goods2, "P002"))
             {
-                Assert.True(Ui.WaitFor(() => stub.Has("address default", mark), 20));
+                Assert.True(AddressSet(ui));
                 Assert.Equal("发起拼单,套餐二", Eval(ui, Clicked));
             }
-            mark = stub.Mark;
             using (Ui ui = Start(Goods, "P003"))
             {
                 // The second group's values are counted after the first group's.
-                Assert.True(Ui.WaitFor(() => stub.Has("address default", mark), 20));
+                Assert.True(AddressSet(ui));
                 Assert.Equal("发起拼单,蓝色,M", Eval(ui, Clicked));
             }
         }
@@ -226,22 +230,20 @@ namespace Tests
         [Fact]
         public void An_expired_token_is_logged_and_makes_no_address()
         {
-            int mark = stub.Mark;
             using (Ui ui = Start(Goods, "P001", "expired-token"))
             {
                 Assert.True(Logged(ui, "登录已失效，请去拼多多采购账号管理重新登录"));
-                Assert.False(stub.Has("address created", mark));
                 Assert.True(ui.Get<bool>("IsShiXiao"));
+                Assert.Equal("", ui.Get<string>("address_id"));
             }
         }
 
         [Fact]
         public void After_a_bought_order_the_next_link_opens_with_its_summary()
         {
-            int mark = stub.Mark;
             using (Ui ui = Start(Goods + "," + Goods2, "P001,P002"))
             {
-                Assert.True(Ui.WaitFor(() => stub.Has("address default", mark), 20));
+                Assert.True(AddressSet(ui));
                 ConfirmAndPay(ui);
                 Assert.True(Logged(ui, "正在跳转下一单", 30));
                 Assert.True(At(ui, Goods2));

@@ -112,7 +112,7 @@ namespace Tests
             using (Ui ui = Start(Tmall, "紫色"))
             {
                 Form box = null;
-                Assert.True(Ui.WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm")) != null, 20));
+                Assert.True(Ui.WaitFor(() => (box = Ui.Open("MessageBoxForm")) != null, 20));
                 Assert.Equal("规格未匹配到，请手动选择！", Ui.Field<string>(box, "msgbox_text"));
                 box.Invoke(new Action(box.Close));
             }

@@ -133,7 +133,27 @@ namespace Tests
 
         public static T Field<T>(object owner, string name)
         {
-            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+            Type type = owner.GetType();
+            while (type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public) == null)
+            {
+                type = type.BaseType;
+            }
+            return (T)type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+        }
+
+        /// <summary>
+        /// An open window of the given type, such as a message box or a file dialog.
+        /// </summary>
+        public static Form Open(string typeName)
+        {
+            try
+            {
+                return Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == typeName);
+            }
+            catch (InvalidOperationException)
+            {
+                return null;
+            }
         }
 
         public void Set(string name, object value)

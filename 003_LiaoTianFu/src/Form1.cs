@@ -383,7 +383,7 @@ namespace LiaoTianFu
                                 num2 = 1;
                             }
                         }
-                        else
+                        else if (dataTable.Rows[num3]["code"].ToString() == "1")
                         {
                             listViewItem.BackColor = Color.White;
                         }
