@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using CefSharp.WinForms;
 using TianMaoTaoBao_WholePage;
 using TianMaoTaoBao_WholePage.common;
 using Xunit;
@@ -53,21 +52,6 @@ namespace Tests
             return new Ui(() => Program.MainForm(new[] { links, orders }));
         }
 
-        private static ChromiumWebBrowser Browser(Ui ui)
-        {
-            return ui.Get<ChromiumWebBrowser>("webBrowser1");
-        }
-
-        private static string Eval(Ui ui, string script)
-        {
-            return Browser(ui).EvaluateScriptAsync(script).Result.Result?.ToString();
-        }
-
-        private static bool At(Ui ui, string url)
-        {
-            return Ui.WaitFor(() => Browser(ui) != null && Browser(ui).Address.Contains(url), 20);
-        }
-
         private static bool Logged(Ui ui, string text, int seconds = 20)
         {
             return Ui.WaitFor(() => ui.Text("txt_caigoulog").Contains(text), seconds);
@@ -91,10 +75,10 @@ namespace Tests
         /// </summary>
         private static void ConfirmAndPay(Ui ui)
         {
-            Browser(ui).ExecuteScriptAsync("document.getElementById('J_Confirm').click()");
-            Assert.True(Ui.WaitFor(() => At(ui, "order_checkout.html") && Eval(ui, "document.getElementsByClassName('oc-payment-item')[1].getAttribute('data-clicked')") == "1", 20));
-            Browser(ui).ExecuteScriptAsync("document.getElementById('J_Pay').click()");
-            Assert.True(At(ui, "mobile.yangkeduo.com/group.html"));
+            ui.Browser.ExecuteScriptAsync("document.getElementById('J_Confirm').click()");
+            Assert.True(Ui.WaitFor(() => ui.At("order_checkout.html") && ui.Eval("document.getElementsByClassName('oc-payment-item')[1].getAttribute('data-clicked')") == "1", 20));
+            ui.Browser.ExecuteScriptAsync("document.getElementById('J_Pay').click()");
+            Assert.True(ui.At("mobile.yangkeduo.com/group.html"));
         }
 
         [Fact]
@@ -107,7 +91,7 @@ namespace Tests
                 Assert.Equal(new List<string> { Goods + ",P001", Goods2 + ",P002" }, ui.Get<List<string>>("link_list"));
                 Assert.Equal(new[] { "红色,L", "李四", "拼多多：pdd_buyer", Goods }, new[] { "lb_spec", "lb_shouhuoren", "lb_dltb", "txt_wangzhi" }.Select(ui.Text));
                 Assert.NotNull(ui.Read(() => ui.Get<PictureBox>("pictureBox1").Image));
-                Assert.True(At(ui, Goods));
+                Assert.True(ui.At(Goods));
             }
         }
 
@@ -127,7 +111,7 @@ namespace Tests
             using (Ui ui = Start(Goods, "P001"))
             {
                 Assert.True(AddressSet(ui));
-                Assert.Equal("发起拼单,红色,L", Eval(ui, Clicked));
+                Assert.Equal("发起拼单,红色,L", ui.Eval(Clicked));
                 Assert.True(stub.Has("\"name\":\"李四\",\"mobile\":\"13900000000\",\"province_id\":2,\"city_id\":20,\"district_id\":200,\"address\":\"文三路1号\"", mark));
                 Assert.True(Logged(ui, "正在自动设置收货地址"));
             }
@@ -139,9 +123,9 @@ namespace Tests
             using (Ui ui = Start(Goods, "P001"))
             {
                 Assert.True(AddressSet(ui));
-                Browser(ui).ExecuteScriptAsync("document.getElementById('J_Confirm').click()");
-                Assert.True(At(ui, "order_checkout.html"));
-                Assert.True(Ui.WaitFor(() => Eval(ui, Clicked) == "支付宝", 20));
+                ui.Browser.ExecuteScriptAsync("document.getElementById('J_Confirm').click()");
+                Assert.True(ui.At("order_checkout.html"));
+                Assert.True(Ui.WaitFor(() => ui.Eval(Clicked) == "支付宝", 20));
                 Assert.Contains("sid=", Work.Setting("logincookie"));
             }
         }
@@ -175,13 +159,13 @@ namespace Tests
         {
             using (Ui ui = Start(Goods, "P001"))
             {
-                Assert.True(At(ui, Goods));
-                Browser(ui).Load(Goods2);
-                Assert.True(At(ui, Goods2));
+                Assert.True(ui.At(Goods));
+                ui.Browser.Load(Goods2);
+                Assert.True(ui.At(Goods2));
                 ui.Click("btn_houtui");
-                Assert.True(At(ui, Goods));
+                Assert.True(ui.At(Goods));
                 ui.Click("btn_Qianjin");
-                Assert.True(At(ui, Goods2));
+                Assert.True(ui.At(Goods2));
                 int mark = stub.Mark;
                 ui.Click("button1");
                 Assert.True(Ui.WaitFor(() => stub.Has("GET " + Goods2, mark), 10));
@@ -217,13 +201,13 @@ namespace Tests
             using (Ui ui = Start(Goods2, "P002"))
             {
                 Assert.True(AddressSet(ui));
-                Assert.Equal("发起拼单,套餐二", Eval(ui, Clicked));
+                Assert.Equal("发起拼单,套餐二", ui.Eval(Clicked));
             }
             using (Ui ui = Start(Goods, "P003"))
             {
                 // The second group's values are counted after the first group's.
                 Assert.True(AddressSet(ui));
-                Assert.Equal("发起拼单,蓝色,M", Eval(ui, Clicked));
+                Assert.Equal("发起拼单,蓝色,M", ui.Eval(Clicked));
             }
         }
 
@@ -246,7 +230,7 @@ namespace Tests
                 Assert.True(AddressSet(ui));
                 ConfirmAndPay(ui);
                 Assert.True(Logged(ui, "正在跳转下一单", 30));
-                Assert.True(At(ui, Goods2));
+                Assert.True(ui.At(Goods2));
                 Assert.True(Ui.WaitFor(() => ui.Text("lb_spec") == "套餐二", 20));
                 Assert.Equal("P002", ui.Get<string>("OrderIds"));
                 Assert.Equal(new List<string> { Goods2 + ",P002" }, ui.Get<List<string>>("link_list"));

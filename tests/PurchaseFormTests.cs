@@ -7,7 +7,6 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using CefSharp.WinForms;
 using TianMaoTaoBao_WholePage;
 using TianMaoTaoBao_WholePage.common;
 using Xunit;
@@ -41,21 +40,6 @@ namespace Tests
             return new Ui(() => Program.MainForm(new[] { url, "T001", "店铺A" }), beforeShow);
         }
 
-        private static ChromiumWebBrowser Browser(Ui ui)
-        {
-            return ui.Get<ChromiumWebBrowser>("webBrowser1");
-        }
-
-        private static string Eval(Ui ui, string script)
-        {
-            return Browser(ui).EvaluateScriptAsync(script).Result.Result?.ToString();
-        }
-
-        private static bool At(Ui ui, string url)
-        {
-            return Ui.WaitFor(() => Browser(ui).Address.Contains(url), 20);
-        }
-
         private static DataRow Order()
         {
             return SQLiteHelper.QueryData("select * from Order_Info where OrderNo = 'T001'", Directory.GetCurrentDirectory() + "\\Order.sqlite").Rows[0];
@@ -69,8 +53,8 @@ namespace Tests
                 Assert.NotNull(ui.Read(() => ui.Get<PictureBox>("pictureBox1").Image));
                 Assert.Equal(new[] { "红色,XL", "2", "99.00", "张三", "13800000000", "浙江省 杭州市 西湖区 文三路1号", "尽快发货", Tmall },
                     new[] { "lb_spec", "lb_num", "lb_price", "lb_shouhuoren", "lb_mobile", "textBox2", "textBox1", "txt_wangzhi" }.Select(ui.Text));
-                Assert.True(At(ui, Tmall));
-                Assert.Contains("天猫商品", Browser(ui).GetMainFrame().GetSourceAsync().Result);
+                Assert.True(ui.At(Tmall));
+                Assert.Contains("天猫商品", ui.Browser.GetMainFrame().GetSourceAsync().Result);
                 Assert.True(Directory.Exists(Path.Combine(Directory.GetCurrentDirectory(), "Cache", "Taobao")));
             }
         }
@@ -80,14 +64,14 @@ namespace Tests
         {
             using (Ui ui = Start(Tmall, ""))
             {
-                Assert.True(At(ui, Tmall));
+                Assert.True(ui.At(Tmall));
                 // A link aimed at a new window opens in the same browser.
-                Browser(ui).ExecuteScriptAsync("document.querySelector('a[target=_blank]').click()");
-                Assert.True(At(ui, "id=600002"));
+                ui.Browser.ExecuteScriptAsync("document.querySelector('a[target=_blank]').click()");
+                Assert.True(ui.At("id=600002"));
                 ui.Click("btn_houtui");
-                Assert.True(At(ui, "id=600001"));
+                Assert.True(ui.At("id=600001"));
                 ui.Click("btn_Qianjin");
-                Assert.True(At(ui, "id=600002"));
+                Assert.True(ui.At("id=600002"));
                 int mark = stub.Mark;
                 ui.Click("button1");
                 Assert.True(Ui.WaitFor(() => stub.Has("GET https://detail.tmall.com/item.htm?id=600002", mark), 10));
@@ -100,7 +84,7 @@ namespace Tests
             using (Ui ui = Start(Tmall, "红色,XL"))
             {
                 Assert.True(Ui.WaitFor(() => ui.Text("lb_dltb") == "淘宝：tb_buyer01", 20));
-                Assert.True(Ui.WaitFor(() => Eval(ui, "[].map.call(document.getElementsByClassName('tb-selected'), function (li) { return li.getAttribute('data-value'); }).join()") == "1627207:28320,20509:28317", 20));
+                Assert.True(Ui.WaitFor(() => ui.Eval("[].map.call(document.getElementsByClassName('tb-selected'), function (li) { return li.getAttribute('data-value'); }).join()") == "1627207:28320,20509:28317", 20));
                 Assert.Equal("57300001", ui.Get<string>("shopid"));
                 Assert.Equal("2200001", ui.Get<string>("sellerid"));
             }
@@ -123,8 +107,8 @@ namespace Tests
         {
             using (Ui ui = Start(Tmall, "红色,XL", form => Ui.Field<CheckBox>(form, "ck_lijigoumai").Checked = true))
             {
-                Assert.True(At(ui, "buy.taobao.com/auction/buy_now.htm"));
-                Assert.True(Ui.WaitFor(() => Eval(ui, "document.getElementById('J_MemoText').value") == "尽快发货", 20));
+                Assert.True(ui.At("buy.taobao.com/auction/buy_now.htm"));
+                Assert.True(Ui.WaitFor(() => ui.Eval("document.getElementById('J_MemoText').value") == "尽快发货", 20));
                 Assert.Contains("sid=", Work.Setting("logincookie"));
             }
         }
@@ -137,11 +121,11 @@ namespace Tests
             {
                 Assert.True(Ui.WaitFor(() => ui.Text("lb_dltb") == "淘宝：tb_buyer01", 20));
                 // The buyer places the order; the cashier page gives the amount.
-                Browser(ui).Load("https://cashier.alipay.com/standard/lightpay/lightPayCashier.htm?orderId=ALI20240001&country=CN");
-                Assert.True(At(ui, "lightPayCashier.htm"));
+                ui.Browser.Load("https://cashier.alipay.com/standard/lightpay/lightPayCashier.htm?orderId=ALI20240001&country=CN");
+                Assert.True(ui.At("lightPayCashier.htm"));
                 Thread.Sleep(3000);
                 int mark = stub.Mark;
-                Browser(ui).ExecuteScriptAsync("document.getElementById('J_Pay').click()");
+                ui.Browser.ExecuteScriptAsync("document.getElementById('J_Pay').click()");
                 Assert.True(Ui.WaitFor(() => stub.Has("POST https://buyertrade.taobao.com/trade/itemlist/list_bought_items.htm", mark), 30));
                 Assert.True(stub.Has("GET https://trade.taobao.com/trade/memo/update_buy_memo.htm?spm=a1z09.2.0.0.738f2e8dFprSp3&bizOrderId=3100000001&buyerId=2200001", mark));
                 Assert.True(stub.Has("Body: memo=#T001#店铺A#&flag1=1", mark));
@@ -169,7 +153,7 @@ namespace Tests
                 Assert.Equal("600001", args[3]);
                 // XL matches at once; the colour matches once its text is cut at the space.
                 Assert.Equal("", ui.Call("GetSkuID", Tmall, "红色 加厚", "XL", null));
-                Assert.Equal("2", Eval(ui, "document.getElementsByClassName('tb-selected').length"));
+                Assert.Equal("2", ui.Eval("document.getElementsByClassName('tb-selected').length"));
                 Assert.Equal("1", ui.Call("GetSkuID", Tmall, "黑色", "M", null));
                 // An option already selected is neither clicked again nor counted.
                 args = new object[] { "https://detail.tmall.com/item.htm", "黑色", "", null };

@@ -8,6 +8,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using CefSharp.WinForms;
 using Mono.Data.Sqlite;
 using Xunit;
 
@@ -173,6 +174,24 @@ namespace Tests
         public void Click(string button)
         {
             Do(() => Get<Button>(button).PerformClick());
+        }
+
+        /// <summary>
+        /// The purchase window's browser, its script results, and waiting for its address.
+        /// </summary>
+        public ChromiumWebBrowser Browser
+        {
+            get { return Get<ChromiumWebBrowser>("webBrowser1"); }
+        }
+
+        public string Eval(string script)
+        {
+            return Browser.EvaluateScriptAsync(script).Result.Result?.ToString();
+        }
+
+        public bool At(string url)
+        {
+            return WaitFor(() => Browser != null && Browser.Address.Contains(url), 20);
         }
 
         public string Text(string control)

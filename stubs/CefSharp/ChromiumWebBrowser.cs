@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -32,8 +33,15 @@ namespace CefSharp.WinForms
         private readonly string startAddress;
 
         /// <summary>
-        /// The page's title and text, as the control shows them.
+        /// What the control shows: the page's title, its links (a click on one follows it) and
+        /// its text.
         /// </summary>
+        private string screenTitle = "";
+
+        private List<IHtmlAnchorElement> links = new List<IHtmlAnchorElement>();
+
+        private List<string> linkTexts = new List<string>();
+
         private string screenText = "";
 
         public ChromiumWebBrowser(string address, object requestContext = null)
@@ -169,7 +177,30 @@ namespace CefSharp.WinForms
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            e.Graphics.DrawString(screenText, Font, Brushes.Black, ClientRectangle);
+            int line = Font.Height + 4;
+            e.Graphics.DrawString(screenTitle, Font, Brushes.Black, 0, 0);
+            for (int i = 0; i < linkTexts.Count; i++)
+            {
+                e.Graphics.DrawString("→ " + linkTexts[i], Font, Brushes.Blue, 0, line * (i + 1));
+            }
+            e.Graphics.DrawString(screenText, Font, Brushes.Black, new RectangleF(0, line * (linkTexts.Count + 2), Width, Height));
+        }
+
+        protected override void OnMouseClick(MouseEventArgs e)
+        {
+            base.OnMouseClick(e);
+            int i = e.Y / (Font.Height + 4) - 1;
+            if (i >= 0 && i < links.Count)
+            {
+                IHtmlAnchorElement link = links[i];
+                Task.Run(() =>
+                {
+                    using (EngineLock.Take())
+                    {
+                        link.DoClick();
+                    }
+                });
+            }
         }
 
         private void Enqueue(DocumentRequest request, int historyTarget)
@@ -200,7 +231,10 @@ namespace CefSharp.WinForms
                     return;
                 }
                 Address = document.Url;
-                screenText = document.Title + "\r\n\r\n" + (document.Body == null ? "" : document.Body.TextContent);
+                screenTitle = document.Title;
+                links = document.QuerySelectorAll("a[href]").OfType<IHtmlAnchorElement>().ToList();
+                linkTexts = links.Select(a => a.TextContent).ToList();
+                screenText = document.Body == null ? "" : document.Body.TextContent;
                 lock (history)
                 {
                     if (historyTarget < 0)

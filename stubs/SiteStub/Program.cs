@@ -78,6 +78,7 @@ static class Program
                     if (parts[0] == "CONNECT")
                     {
                         host = parts[1].Split(':')[0];
+                        Log("CONNECT " + parts[1]);
                         Write(stream, "HTTP/1.1 200 Connection established\r\n\r\n");
                         SslStream ssl = new SslStream(stream);
                         ssl.AuthenticateAsServer(cert);
