@@ -84,9 +84,7 @@ namespace CefSharp
 
     public enum CefState
     {
-        Default,
-        Enabled,
-        Disabled
+        Enabled
     }
 
     public class BrowserSettings
@@ -136,34 +134,26 @@ namespace CefSharp
 
     public class AddressChangedEventArgs : EventArgs
     {
-        public AddressChangedEventArgs(IBrowser browser, string address)
+        public AddressChangedEventArgs(string address)
         {
-            Browser = browser;
             Address = address;
         }
 
-        public IBrowser Browser { get; }
         public string Address { get; }
     }
 
     public class FrameLoadEndEventArgs : EventArgs
     {
-        public FrameLoadEndEventArgs(IBrowser browser, IFrame frame)
+        public FrameLoadEndEventArgs(IBrowser browser)
         {
             Browser = browser;
-            Frame = frame;
-            Url = frame.Url;
         }
 
         public IBrowser Browser { get; }
-        public IFrame Frame { get; }
-        public string Url { get; }
     }
 
     public class JavascriptResponse
     {
-        public bool Success { get; set; }
-        public string Message { get; set; }
         public object Result { get; set; }
     }
 

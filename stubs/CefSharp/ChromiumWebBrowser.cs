@@ -134,7 +134,8 @@ namespace CefSharp.WinForms
         }
 
         /// <summary>
-        /// Runs the script on the current page; Result is its value, with whole numbers as int.
+        /// Runs the script on the current page; Result is its value, with whole numbers as int,
+        /// or null when it fails.
         /// </summary>
         public Task<JavascriptResponse> EvaluateScriptAsync(string script, TimeSpan? timeout = null)
         {
@@ -153,11 +154,9 @@ namespace CefSharp.WinForms
                         result = Convert.ToInt32(result);
                     }
                     response.Result = result;
-                    response.Success = document != null;
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    response.Message = e.Message;
                 }
             }
             return Task.FromResult(response);
@@ -253,8 +252,8 @@ namespace CefSharp.WinForms
             {
                 BeginInvoke(new Action(Invalidate));
             }
-            AddressChanged?.Invoke(this, new AddressChangedEventArgs(this, Address));
-            FrameLoadEnd?.Invoke(this, new FrameLoadEndEventArgs(this, this));
+            AddressChanged?.Invoke(this, new AddressChangedEventArgs(Address));
+            FrameLoadEnd?.Invoke(this, new FrameLoadEndEventArgs(this));
         }
 
         /// <summary>
