@@ -191,10 +191,11 @@ namespace Tests
             using (Ui ui = Start())
             {
                 Size box = ui.Read(() => ui.Get<GroupBox>("groupBox1").Size);
-                Process chat = Work.Running("Child_page.exe").Single();
+                string exe = Directory.GetCurrentDirectory() + "\\Child_page.exe";
+                Process chat = Work.Running(exe).Single();
                 chat.Kill();
                 // X may give the new window the old one's id, so the test looks for the new process.
-                Assert.True(Ui.WaitFor(() => Work.Running("Child_page.exe").Any(p => p.Id != chat.Id), 70));
+                Assert.True(Ui.WaitFor(() => Work.Running(exe).Any(p => p.Id != chat.Id), 70));
                 Assert.True(Ui.WaitFor(() => Place(Chat(ui)) == "\"等待嵌入\" " + (box.Width + 1) + "," + (box.Height + 1), 5));
             }
         }
