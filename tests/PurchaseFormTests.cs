@@ -55,6 +55,7 @@ namespace Tests
                     new[] { "lb_spec", "lb_num", "lb_price", "lb_shouhuoren", "lb_mobile", "textBox2", "textBox1", "txt_wangzhi" }.Select(ui.Text));
                 Assert.True(ui.At(Tmall));
                 Assert.Contains("天猫商品", ui.Browser.GetMainFrame().GetSourceAsync().Result);
+                Assert.True(Ui.WaitFor(() => ui.Text("lb_dltb") == "淘宝：tb_buyer01", 20));
                 Assert.True(Directory.Exists(Path.Combine(Directory.GetCurrentDirectory(), "Cache", "Taobao")));
             }
         }
@@ -138,7 +139,9 @@ namespace Tests
         public void T6_closing_the_window_ends_the_program()
         {
             Process caigou = Work.Dummy("CaiGou");
-            Start(Tmall, "").Dispose();
+            Ui ui = Start(Tmall, "");
+            Assert.True(Ui.WaitFor(() => ui.Text("lb_dltb") == "淘宝：tb_buyer01", 20));
+            ui.Dispose();
             Assert.True(caigou.WaitForExit(10000));
         }
 
