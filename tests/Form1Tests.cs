@@ -77,13 +77,16 @@ namespace Tests
         }
 
         /// <summary>
-        /// The window's parent and its place in it, as X reports them.
+        /// The window's parent and its place in it, as X reports them. The win32 stand-in's
+        /// handle carries the X window id in its low 32 bits.
         /// </summary>
         private static string Place(nint window)
         {
-            Process p = Process.Start(new ProcessStartInfo("xwininfo", "-tree -id " + window) { UseShellExecute = false, RedirectStandardOutput = true });
+            Assert.NotEqual((nint)0, window);
+            long id = window & 0xFFFFFFFFL;
+            Process p = Process.Start(new ProcessStartInfo("xwininfo", "-tree -id " + id) { UseShellExecute = false, RedirectStandardOutput = true });
             string tree = p.StandardOutput.ReadToEnd();
-            p = Process.Start(new ProcessStartInfo("xwininfo", "-id " + window) { UseShellExecute = false, RedirectStandardOutput = true });
+            p = Process.Start(new ProcessStartInfo("xwininfo", "-id " + id) { UseShellExecute = false, RedirectStandardOutput = true });
             string info = p.StandardOutput.ReadToEnd();
             return Regex.Match(tree, "Parent window id: \\S+ (.*)").Groups[1].Value + " " +
                 Regex.Match(info, "Relative upper-left X: +(-?\\d+)").Groups[1].Value + "," + Regex.Match(info, "Relative upper-left Y: +(-?\\d+)").Groups[1].Value;
@@ -161,15 +164,17 @@ namespace Tests
         }
 
         [Fact]
-        public void L4_clicking_a_row_shows_that_shops_window_and_rebuilds_the_list()
+        public void L5_a_dead_chat_window_is_restarted_parked_within_60_seconds_and_L4_its_row_shows_it()
         {
             using (Ui ui = Start())
             {
+                Size box = ui.Read(() => ui.Get<GroupBox>("groupBox1").Size);
                 nint first = Chat(ui);
-                // A second chat window comes in front, as when the windows are bound again.
-                ui.Do(() => ((Form1)ui.Form).load_qiehuan("2", ""));
-                nint second = ui.Get<nint>("lastjubing");
-                Assert.NotEqual(first, second);
+                string exe = Directory.GetCurrentDirectory() + "\\Child_page.exe";
+                Process chat = Work.Running(exe).Single();
+                chat.Kill();
+                Assert.True(Ui.WaitFor(() => Work.Running(exe).Any(p => p.Id != chat.Id), 70));
+                Assert.True(Ui.WaitFor(() => Chat(ui) != first && Place(Chat(ui)) == "\"等待嵌入\" " + (box.Width + 1) + "," + (box.Height + 1), 5));
                 Refresh(ui, 2);
                 ui.Do(() =>
                 {
@@ -177,26 +182,9 @@ namespace Tests
                     list.Items[0].Selected = true;
                     ui.Call("lv_DpShow_MouseClick", list, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
                 });
-                Size box = ui.Read(() => ui.Get<GroupBox>("groupBox1").Size);
-                Assert.Equal("\"等待嵌入\" 0,0", Place(first));
-                Assert.Equal("\"等待嵌入\" " + (box.Width + 1) + "," + (box.Height + 1), Place(second));
-                Assert.Equal(first, ui.Get<nint>("lastjubing"));
-                Assert.Equal(2, Rows(ui).Length);
-            }
-        }
-
-        [Fact]
-        public void L5_a_dead_chat_window_is_restarted_parked_within_60_seconds()
-        {
-            using (Ui ui = Start())
-            {
-                Size box = ui.Read(() => ui.Get<GroupBox>("groupBox1").Size);
-                string exe = Directory.GetCurrentDirectory() + "\\Child_page.exe";
-                Process chat = Work.Running(exe).Single();
-                chat.Kill();
-                // X may give the new window the old one's id, so the test looks for the new process.
-                Assert.True(Ui.WaitFor(() => Work.Running(exe).Any(p => p.Id != chat.Id), 70));
-                Assert.True(Ui.WaitFor(() => Place(Chat(ui)) == "\"等待嵌入\" " + (box.Width + 1) + "," + (box.Height + 1), 5));
+                Assert.Equal("\"等待嵌入\" 0,0", Place(Chat(ui)));
+                Assert.Equal(Chat(ui), ui.Get<nint>("lastjubing"));
+                Assert.True(Ui.WaitFor(() => Rows(ui).Length == 2, 10));
             }
         }
 

@@ -1,7 +1,9 @@
 /*
  * Stand-in for the user32.dll and winmm.dll calls that LiaoTianFu's Form1 makes, for Mono on
- * X11. Window handles are X window ids. Built as libuser32.so and libwinmm.so beside
- * LiaoTianFu.exe, where Mono finds them by name.
+ * X11. Built as libuser32.so and libwinmm.so beside LiaoTianFu.exe, where Mono finds them by name.
+ * - A handle stands for one window's life, as on Windows: it carries the X window id in its low
+ *   32 bits and a number of its own above them. Once the window is destroyed its handle stays
+ *   dead, and a window found later gets a new handle even when X gives it the old id.
  * - FindWindow searches the top-level windows by title; FindWindowEx searches all of the
  *   parent's descendants, since Mono nests a control's window inside its form's.
  * - SetParent reparents, MoveWindow moves and resizes, IsWindow tells whether the window exists.
@@ -13,6 +15,7 @@
  */
 #include <stdint.h>
 #include <stdio.h>
+#include <stdlib.h>
 #include <string.h>
 #include <pthread.h>
 #include <dlfcn.h>
@@ -23,6 +26,11 @@
 static Display *dpy;
 static pthread_mutex_t lock = PTHREAD_MUTEX_INITIALIZER;
 static int failed;
+
+/* The handles of the windows handed out that still exist. */
+static struct { Window xid; intptr_t handle; } *live;
+static size_t nlive, caplive;
+static intptr_t serial;
 
 static int ignore_error(Display *d, XErrorEvent *e)
 {
@@ -37,6 +45,51 @@ static Display *display(void)
         XSetErrorHandler(ignore_error);
     }
     return dpy;
+}
+
+/* Opens the display, and forgets the handles of the windows destroyed since the last call. */
+static int ready(void)
+{
+    if (!display())
+        return 0;
+    XSync(dpy, False);
+    while (XPending(dpy)) {
+        XEvent e;
+        XNextEvent(dpy, &e);
+        for (size_t i = 0; e.type == DestroyNotify && i < nlive; i++)
+            if (live[i].xid == e.xdestroywindow.window)
+                live[i] = live[--nlive];
+    }
+    return 1;
+}
+
+/* The window's handle; a window seen for the first time is watched for its end. */
+static intptr_t handle_of(Window w)
+{
+    if (!w)
+        return 0;
+    for (size_t i = 0; i < nlive; i++)
+        if (live[i].xid == w)
+            return live[i].handle;
+    failed = 0;
+    XSelectInput(dpy, w, StructureNotifyMask);
+    XSync(dpy, False);
+    if (failed)
+        return 0;
+    if (nlive == caplive)
+        live = realloc(live, (caplive = caplive ? 2 * caplive : 16) * sizeof *live);
+    live[nlive].xid = w;
+    live[nlive].handle = (++serial << 32) | (intptr_t)w;
+    return live[nlive++].handle;
+}
+
+/* The X window behind a handle, or 0 when that window has been destroyed. */
+static Window window_of(intptr_t h)
+{
+    for (size_t i = 0; i < nlive; i++)
+        if (live[i].handle == h)
+            return live[i].xid;
+    return 0;
 }
 
 /* Flushes Mono's own X connection, System.Windows.Forms.XplatUIX11.DisplayHandle. */
@@ -107,7 +160,7 @@ intptr_t FindWindow(const char *cls, const char *title)
 {
     pthread_mutex_lock(&lock);
     flush_host();
-    intptr_t w = display() ? (intptr_t)find(DefaultRootWindow(dpy), title, 1) : 0;
+    intptr_t w = ready() ? handle_of(find(DefaultRootWindow(dpy), title, 1)) : 0;
     pthread_mutex_unlock(&lock);
     return w;
 }
@@ -116,7 +169,8 @@ intptr_t FindWindowEx(intptr_t parent, intptr_t after, const char *cls, const ch
 {
     pthread_mutex_lock(&lock);
     flush_host();
-    intptr_t w = display() && parent ? (intptr_t)find((Window)parent, title, -1) : 0;
+    Window p = ready() ? window_of(parent) : 0;
+    intptr_t w = p ? handle_of(find(p, title, -1)) : 0;
     pthread_mutex_unlock(&lock);
     return w;
 }
@@ -124,8 +178,9 @@ intptr_t FindWindowEx(intptr_t parent, intptr_t after, const char *cls, const ch
 long SetParent(intptr_t child, intptr_t parent)
 {
     pthread_mutex_lock(&lock);
-    if (display() && child && parent) {
-        XReparentWindow(dpy, (Window)child, (Window)parent, 0, 0);
+    Window c = ready() ? window_of(child) : 0, p = window_of(parent);
+    if (c && p) {
+        XReparentWindow(dpy, c, p, 0, 0);
         XSync(dpy, False);
     }
     pthread_mutex_unlock(&lock);
@@ -135,12 +190,13 @@ long SetParent(intptr_t child, intptr_t parent)
 int MoveWindow(intptr_t w, int x, int y, int width, int height, int repaint)
 {
     pthread_mutex_lock(&lock);
+    Window x11 = ready() ? window_of(w) : 0;
     failed = 0;
-    if (display() && w && width > 0 && height > 0) {
-        XMoveResizeWindow(dpy, (Window)w, x, y, width, height);
+    if (x11 && width > 0 && height > 0) {
+        XMoveResizeWindow(dpy, x11, x, y, width, height);
         XSync(dpy, False);
     }
-    int ok = w && !failed;
+    int ok = x11 && !failed;
     pthread_mutex_unlock(&lock);
     return ok;
 }
@@ -149,8 +205,9 @@ int IsWindow(intptr_t w)
 {
     XWindowAttributes attrs;
     pthread_mutex_lock(&lock);
+    Window x11 = ready() ? window_of(w) : 0;
     failed = 0;
-    int ok = display() && w && XGetWindowAttributes(dpy, (Window)w, &attrs) && !failed;
+    int ok = x11 && XGetWindowAttributes(dpy, x11, &attrs) && !failed;
     pthread_mutex_unlock(&lock);
     return ok ? 1 : 0;
 }
