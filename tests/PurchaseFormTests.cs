@@ -111,6 +111,9 @@ namespace Tests
                 Assert.True(ui.At("buy.taobao.com/auction/buy_now.htm"));
                 Assert.True(Ui.WaitFor(() => ui.Eval("document.getElementById('J_MemoText').value") == "尽快发货", 20));
                 Assert.Contains("sid=", Work.Setting("logincookie"));
+                // Each load's visit gives the cookies afresh, once each.
+                string[] pairs = Work.Setting("logincookie").Split(new[] { "; " }, StringSplitOptions.RemoveEmptyEntries);
+                Assert.Equal(pairs.Distinct(), pairs);
             }
         }
 
@@ -132,6 +135,14 @@ namespace Tests
                 Assert.True(stub.Has("Body: memo=#T001#店铺A#&flag1=1", mark));
                 Assert.Equal(new object[] { "3100000001", "88.00", "tb_buyer01" }, new[] { "BuyOrderNo", "Price", "PurchasingAccount" }.Select(c => Order()[c]));
                 Assert.True(caigou.WaitForExit(15000));
+                // The order is done: going back to the result page does not save it again.
+                ui.Click("btn_houtui");
+                Assert.True(ui.At("update_buy_memo.htm"));
+                mark = stub.Mark;
+                ui.Click("btn_houtui");
+                Assert.True(ui.At("payResult.htm"));
+                Thread.Sleep(3000);
+                Assert.False(stub.Has("update_buy_memo.htm", mark));
             }
         }
 
@@ -166,7 +177,7 @@ namespace Tests
         }
 
         [Fact]
-        public void The_seller_id_is_read_from_either_taobao_form()
+        public void The_seller_id_is_read_from_either_taobao_form_and_a_mall_page_without_ids_is_reported()
         {
             using (Ui ui = Start("https://item.taobao.com/item.htm?id=600002", ""))
             {
@@ -177,6 +188,13 @@ namespace Tests
             {
                 Assert.True(Ui.WaitFor(() => ui.Get<string>("sellerid") == "2200003", 20));
                 Assert.Equal("57300003", ui.Get<string>("shopid"));
+            }
+            using (Ui ui = Start("http://chaoshi.detail.tmall.com/item.htm?id=600004", ""))
+            {
+                Form box = null;
+                Assert.True(Ui.WaitFor(() => (box = Ui.Open("MessageBoxForm")) != null, 20));
+                Assert.Equal("获取异常", Ui.Field<string>(box, "msgbox_text"));
+                box.Invoke(new Action(box.Close));
             }
         }
     }

@@ -48,7 +48,11 @@ namespace TianMaoTaoBao_WholePage
                 string img = dt.Rows[0]["Thumb_url"].ToString();
                 // The thumbnail is downloaded synchronously while the form loads, and it must be
                 // an image that Image.FromStream can read.
-                pictureBox1.Image = Image.FromStream(WebRequest.Create(img).GetResponse().GetResponseStream());
+                using (WebResponse response = WebRequest.Create(img).GetResponse())
+                using (Image image = Image.FromStream(response.GetResponseStream()))
+                {
+                    pictureBox1.Image = new Bitmap(image);
+                }
 
                 lb_spec.Text = dt.Rows[0]["Spec1"].ToString();
                 lb_num.Text = dt.Rows[0]["Number"].ToString();
@@ -135,7 +139,8 @@ namespace TianMaoTaoBao_WholePage
         private void visitor_SendCookie(CefSharp.Cookie obj)
         {
             System.Net.Cookie ck = new System.Net.Cookie(obj.Name, obj.Value);
-            // Builds "name=value; " pairs. For example, two cookies give "a=1; b=2; ".
+            // Builds "name=value; " pairs, one per cookie of the visit. For example, two cookies
+            // give "a=1; b=2; ".
             ltcook += obj.Name + "=" + obj.Value + "; ";
 
             ck.Domain = obj.Domain;
@@ -190,6 +195,9 @@ namespace TianMaoTaoBao_WholePage
         private void WebBrowser1_FrameLoadEnd(object sender, FrameLoadEndEventArgs e)
         {
             var visitor = new CookieVisitor();
+            // Each visit builds the cookie string anew from its first cookie.
+            bool first = true;
+            visitor.SendCookie += cookie => { if (first) { ltcook = ""; first = false; } };
             visitor.SendCookie += new Action<CefSharp.Cookie>(visitor_SendCookie);
 
             ICookieManager manager = Cef.GetGlobalCookieManager();
@@ -262,8 +270,8 @@ namespace TianMaoTaoBao_WholePage
 
         /// <summary>
         /// Runs once on a worker thread. goodurl is never cleared, so after the first product page
-        /// this method reads the nickname and shop and seller ids, selects the variant, and may
-        /// click buy.
+        /// this method reads the nickname and shop and seller ids, selects the variant when
+        /// 自动选SKU is ticked, and may click buy.
         /// </summary>
         private void Get_xiadan() {
             while (!goodurl)
@@ -289,13 +297,20 @@ namespace TianMaoTaoBao_WholePage
                 string gourl = webBrowser1.GetMainFrame().Url;
                 if (gourl.Contains("detail.tmall.com/item.htm"))
                 {
-                    string str = webBrowser1.GetMainFrame().GetSourceAsync().Result;
-                    string z_q1 = "shopId=";
-                    string z_h1 = ";";
-                    shopid = BaseTools.str_FindStr(str, z_q1, z_h1, 1, false, false, false, "", "", "", "")[0];
-                    z_q1 = "userid=";
-                    z_h1 = ";";
-                    sellerid = BaseTools.str_FindStr(str, z_q1, z_h1, 1, false, false, false, "", "", "", "")[0];
+                    try
+                    {
+                        string str = webBrowser1.GetMainFrame().GetSourceAsync().Result;
+                        string z_q1 = "shopId=";
+                        string z_h1 = ";";
+                        shopid = BaseTools.str_FindStr(str, z_q1, z_h1, 1, false, false, false, "", "", "", "")[0];
+                        z_q1 = "userid=";
+                        z_h1 = ";";
+                        sellerid = BaseTools.str_FindStr(str, z_q1, z_h1, 1, false, false, false, "", "", "", "")[0];
+                    }
+                    catch (Exception)
+                    {
+                        MessageBox.Show("获取异常");
+                    }
                 }
                 else {
                     try
@@ -334,7 +349,7 @@ namespace TianMaoTaoBao_WholePage
                 string specstr = lb_spec.Text;
                 string itemid;
                 string bsg;
-                if (!string.IsNullOrEmpty(specstr))
+                if (checkBox3.Checked && !string.IsNullOrEmpty(specstr))
                 {
                     // The spec splits on the ASCII comma only. For example, "Red,XL" gives yanse
                     // "Red" and chima "XL", and any third part is ignored.
@@ -507,6 +522,9 @@ namespace TianMaoTaoBao_WholePage
                         {
                             Helper.KillProcess("CaiGou");
                         }
+                        // The order is done, so both waits end here.
+                        zhifuflag = false;
+                        fukuanflag = false;
                     }
                 }
             }
