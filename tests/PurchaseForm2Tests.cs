@@ -39,12 +39,13 @@ namespace Tests
         }
 
         /// <summary>
-        /// CaiGou started with Pinduoduo link(s) and order(s); P001 wants 红色,L, P002 套餐二 and P003 蓝色,M.
+        /// CaiGou started with Pinduoduo link(s) and order(s); P001 wants 红色,L, P002 套餐二, P003 蓝色,M
+        /// and P004 蓝色.
         /// </summary>
         private static Ui Start(string links, string orders, string token = Stub.Token)
         {
             Work.NewFolder();
-            Work.Db("Order.sqlite", "Order.sql", Order("P001", "红色,L"), Order("P002", "套餐二"), Order("P003", "蓝色,M"));
+            Work.Db("Order.sqlite", "Order.sql", Order("P001", "红色,L"), Order("P002", "套餐二"), Order("P003", "蓝色,M"), Order("P004", "蓝色"));
             Work.Db("Purchase.sqlite", "Purchase.sql",
                 new Dictionary<string, string> { ["PurchaseLoginCode"] = "other", ["PddToken"] = token, ["IsDefault"] = "0", ["PurchasePlatformType"] = "1" },
                 new Dictionary<string, string> { ["PurchaseLoginCode"] = "pdd_buyer", ["PddToken"] = token, ["IsDefault"] = "1", ["PurchasePlatformType"] = "1" });
@@ -142,15 +143,15 @@ namespace Tests
                 ConfirmAndPay(ui);
                 Assert.True(Logged(ui, "采购结束", 30));
                 Assert.True(caigou.WaitForExit(5000));
-                // The program has ended here; its polling stops with it.
-                ui.Set("kaituan", false);
                 Assert.Equal(new object[] { "201214-000000001", "12.50", "pdd_buyer" }, new[] { "BuyOrderNo", "PurchasingPrice", "PurchasingAccount" }.Select(c => Row("P001")[c]));
                 Assert.InRange(long.Parse(Row("P001")["PurchasingTime"].ToString()), DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 120, DateTimeOffset.UtcNow.ToUnixTimeSeconds());
                 Assert.True(stub.Has("address deleted " + addressId, mark));
                 Assert.True(stub.Has("order note stored for P001", mark));
                 Assert.True(Logged(ui, "正在添加拼多多备注！"));
                 Assert.Equal("1", Work.Setting("SendUrl"));
+                // The order is done once.
                 Thread.Sleep(4000);
+                Assert.Single(stub.Since(mark), l => l.Contains("order note stored for P001"));
             }
         }
 
@@ -209,10 +210,16 @@ namespace Tests
                 Assert.True(AddressSet(ui));
                 Assert.Equal("发起拼单,蓝色,M", ui.Eval(Clicked));
             }
+            using (Ui ui = Start(Goods, "P004"))
+            {
+                // One value for two groups is matched in the first.
+                Assert.True(AddressSet(ui));
+                Assert.Equal("发起拼单,蓝色", ui.Eval(Clicked));
+            }
         }
 
         [Fact]
-        public void An_expired_token_is_logged_and_makes_no_address()
+        public void An_expired_token_or_a_missing_order_is_logged_and_makes_no_address()
         {
             using (Ui ui = Start(Goods, "P001", "expired-token"))
             {
@@ -220,11 +227,45 @@ namespace Tests
                 Assert.True(ui.Get<bool>("IsShiXiao"));
                 Assert.Equal("", ui.Get<string>("address_id"));
             }
+            using (Ui ui = Start(Goods, "P009"))
+            {
+                Assert.True(Logged(ui, "自动设置收货地址失败，请手动设置！"));
+                Assert.Equal("", ui.Get<string>("address_id"));
+            }
         }
 
         [Fact]
-        public void After_a_bought_order_the_next_link_opens_with_its_summary()
+        public void A_bought_page_without_its_number_saves_the_rest_and_ends()
         {
+            using (Ui ui = Start(Goods, "P001"))
+            {
+                Assert.True(AddressSet(ui));
+                ui.Browser.Load("https://mobile.yangkeduo.com/group2.html");
+                Assert.True(Logged(ui, "采购结束", 30));
+                Assert.Equal(new object[] { "", "", "pdd_buyer" }, new[] { "BuyOrderNo", "PurchasingPrice", "PurchasingAccount" }.Select(c => Row("P001")[c]));
+            }
+        }
+
+        [Fact]
+        public void The_next_link_waits_for_its_goods_page()
+        {
+            using (Ui ui = Start(Goods + ",https://mobile.yangkeduo.com/login.html", "P001,P002"))
+            {
+                Assert.True(AddressSet(ui));
+                ConfirmAndPay(ui);
+                Assert.True(Logged(ui, "正在跳转下一单", 30));
+                Assert.True(ui.At("login.html"));
+                Assert.True(Ui.WaitFor(() => ui.Get<string>("OrderIds") == "P002", 20));
+                Thread.Sleep(3000);
+                Assert.Single(ui.Text("txt_caigoulog").Split('\n'), l => l.Contains("正在匹配SKU信息"));
+            }
+        }
+
+        [Fact]
+        public void After_a_bought_order_the_next_link_opens_with_its_summary_and_the_last_ends()
+        {
+            Process caigou = Work.Dummy("CaiGou");
+            int mark = stub.Mark;
             using (Ui ui = Start(Goods + "," + Goods2, "P001,P002"))
             {
                 Assert.True(AddressSet(ui));
@@ -236,6 +277,15 @@ namespace Tests
                 Assert.Equal(new List<string> { Goods2 + ",P002" }, ui.Get<List<string>>("link_list"));
                 Assert.Equal("201214-000000001", Row("P001")["BuyOrderNo"]);
                 Assert.Equal("", Row("P002")["BuyOrderNo"].ToString());
+                Assert.False(caigou.HasExited);
+                string first = ui.Get<string>("address_id");
+                Assert.True(Ui.WaitFor(() => ui.Get<string>("address_id") != first, 20) && AddressSet(ui));
+                ConfirmAndPay(ui);
+                Assert.True(Logged(ui, "采购结束", 30));
+                Assert.True(caigou.WaitForExit(5000));
+                Assert.Single(stub.Since(mark), l => l.Contains("order note stored for P002"));
+                Assert.Equal("201214-000000001", Row("P002")["BuyOrderNo"]);
+                Assert.Empty(ui.Get<List<string>>("link_list"));
             }
         }
     }

@@ -46,9 +46,6 @@ namespace Tests
             process.BeginOutputReadLine();
             Assert.True(Ui.WaitFor(() => Has("listening"), 30));
             WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", port);
-            // Each form leaves its thumbnail's response open, one per program run; many forms
-            // run in this one process.
-            ServicePointManager.DefaultConnectionLimit = 100;
         }
 
         /// <summary>

@@ -65,7 +65,7 @@ namespace TianMaoTaoBao_WholePage
         private void PurchaseForm2_Load(object sender, EventArgs e)
         {
             AddTxtLog addxt = new AddTxtLog(AddTxt);
-            this.Invoke(addxt, System.DateTime.Now.ToString("HH:ss") + "正在准备采购链接" + "\r\n");
+            this.Invoke(addxt, System.DateTime.Now.ToString("HH:mm") + "正在准备采购链接" + "\r\n");
             string url = "";
             string url2 = "";
             // The URL list and order list are paired by position, so the order list needs at least
@@ -141,14 +141,18 @@ namespace TianMaoTaoBao_WholePage
         private void BindPage()
         {
             AddTxtLog addxt = new AddTxtLog(AddTxt);
-            this.Invoke(addxt, System.DateTime.Now.ToString("HH:ss") + "正在准备采购信息" + "\r\n");
+            this.Invoke(addxt, System.DateTime.Now.ToString("HH:mm") + "正在准备采购信息" + "\r\n");
             System.Data.DataTable dt = new System.Data.DataTable();
             dt = SQLiteHelper.QueryData("select * from Order_Info where OrderNo = '" + SqlText(OrderIds) + "' ", Order_Db);
             if (dt.Rows.Count > 0)
             {
                 string shopPic = dt.Rows[0]["Thumb_url"].ToString();
                 // Downloads the thumbnail synchronously on the calling thread.
-                pictureBox1.Image = Image.FromStream(WebRequest.Create(shopPic).GetResponse().GetResponseStream());
+                using (WebResponse response = WebRequest.Create(shopPic).GetResponse())
+                using (Image image = Image.FromStream(response.GetResponseStream()))
+                {
+                    pictureBox1.Image = new Bitmap(image);
+                }
                 lb_spec.Text = dt.Rows[0]["Spec1"].ToString();
                 lb_num.Text = dt.Rows[0]["Number"].ToString();
                 lb_price.Text = dt.Rows[0]["Price"].ToString();
@@ -193,8 +197,8 @@ namespace TianMaoTaoBao_WholePage
 
         /// <summary>
         /// Called once per cookie. A later cookie with the same name overwrites the earlier value
-        /// in MyCookies. ltcook keeps appending, so a duplicate name can appear more than once in
-        /// it.
+        /// in MyCookies. ltcook holds the visit's cookies, so a name set for several domains can
+        /// appear more than once in it.
         /// </summary>
         void visitor_SendCookie(CefSharp.Cookie obj)
         {
@@ -240,13 +244,16 @@ namespace TianMaoTaoBao_WholePage
 
         /// <summary>
         /// Runs on a CefSharp thread after any frame loads. It only sets flags, and the worker
-        /// threads poll those flags. Flags are never cleared here; only Pay clears Buyurl and
-        /// kaituan.
+        /// threads poll those flags. Flags are never cleared here; only Pay clears goodurl, Buyurl
+        /// and kaituan.
         /// </summary>
         private void WebBrowser1_FrameLoadEnd(object sender, FrameLoadEndEventArgs e)
         {
             //得到cookie
             CookieVisitor visitor = new CookieVisitor();
+            // Each visit builds ltcook anew from its first cookie.
+            bool first = true;
+            visitor.SendCookie += cookie => { if (first) { ltcook = ""; first = false; } };
             visitor.SendCookie += visitor_SendCookie;
             ICookieManager CookieManager = Cef.GetGlobalCookieManager();
             // The visit is asynchronous, so MyCookies and ltcook may not yet hold this load's
@@ -330,7 +337,7 @@ namespace TianMaoTaoBao_WholePage
                 if (goodurl == true)
                 {
                     AddTxtLog addxt = new AddTxtLog(AddTxt);
-                    this.Invoke(addxt, System.DateTime.Now.ToString("HH:ss") + "正在匹配SKU信息" + "\r\n");
+                    this.Invoke(addxt, System.DateTime.Now.ToString("HH:mm") + "正在匹配SKU信息" + "\r\n");
                  
                     string slt = "javascript:document.getElementsByClassName('goods-group-btn-new')[0].click()";
                     webBrowser1.ExecuteScriptAsync(slt);
@@ -344,10 +351,11 @@ namespace TianMaoTaoBao_WholePage
                     List<string> SpecList2 = new List<string>();
                     string ss = "id=\"sku-selector-body\"";
                     string ss1 = "<div data-active=\"red\"";
-                    // Continues only if the SKU selector block is present in the source.
+                    // Continues only if 自动选SKU is ticked and the SKU selector block is present in
+                    // the source.
                     List<string> result = BaseTools.str_FindStr(con, ss, ss1, 1, false, false, false, "", "", "", "");
                     //获取所有属性值
-                    if (result.Count > 0)
+                    if (checkBox3.Checked && result.Count > 0)
                     {
                         ss = "class=\"sku-specs\">";
                         ss1 = "</div></div>";
@@ -401,8 +409,7 @@ namespace TianMaoTaoBao_WholePage
                                     SpecList2.Add(result4[k]);
                                 }
                                 // Two spec groups: lb_spec is expected as "first,second". Without
-                                // a comma, s1[1] throws and the outer catch ends the method
-                                // silently.
+                                // a comma, only the first group is matched.
                                 string[] s1 = spec1.Split(',');
                                 //先查询规格名称
                                 if (SpecList.Count > 0)
@@ -418,7 +425,7 @@ namespace TianMaoTaoBao_WholePage
                                     }
                                 }
                                 //再查询规格值
-                                if (SpecList2.Count > 0)
+                                if (SpecList2.Count > 0 && s1.Length > 1)
                                 {
                                     int index = 0;
                                     for (int f = 0; f < SpecList2.Count; f++)
@@ -448,20 +455,25 @@ namespace TianMaoTaoBao_WholePage
             }
             catch (Exception)
             {
+                if (IsHandleCreated)
+                {
+                    this.Invoke(new AddTxtLog(AddTxt), System.DateTime.Now.ToString("HH:mm") + "匹配SKU信息失败，请手动选择规格和收货地址！" + "\r\n");
+                }
             }
         }
 
 
         /// <summary>
         /// Adds the order's receiver as a new address through the API, then marks it default.
-        /// address_id is kept so Pay can delete the address afterwards. All errors are swallowed.
+        /// address_id is kept so Pay can delete the address afterwards. A failure is logged, so the
+        /// buyer sets the address by hand.
         /// </summary>
         private void AutoSettingAddress()
         {
             try
             {
                 AddTxtLog addxt = new AddTxtLog(AddTxt);
-                this.Invoke(addxt, System.DateTime.Now.ToString("HH:ss") + "正在自动设置收货地址" + "\r\n");
+                this.Invoke(addxt, System.DateTime.Now.ToString("HH:mm") + "正在自动设置收货地址" + "\r\n");
                 System.Data.DataTable dr = new System.Data.DataTable();
                 dr = SQLiteHelper.QueryData("select * from Purchase_Info where IsDefault='1' and PurchasePlatformType='1' ", Purchase_Db);
                 if (dr.Rows.Count > 0)
@@ -469,13 +481,13 @@ namespace TianMaoTaoBao_WholePage
                     token = dr.Rows[0]["PddToken"].ToString();
                     System.Data.DataTable dt = new System.Data.DataTable();
                     dt = SQLiteHelper.QueryData("select * from Order_Info where OrderNo = '" + SqlText(OrderIds) + "' ", Order_Db);
-                    // Assumes the order row exists. With no row, this throws and the address step
-                    // is skipped.
+                    // Assumes the order row exists. With no row, this throws and the failure is
+                    // logged.
                     string Address = dt.Rows[0]["ReceiverAddress"].ToString();
                     string people = dt.Rows[0]["ReceiverPeople"].ToString();
                     string tel = dt.Rows[0]["ReceiverPhone"].ToString();
                     // The address must be exactly four space-separated parts: province, city,
-                    // district and detail. Any other count skips the address step without logging.
+                    // district and detail. Any other count skips the address step and logs it.
                     string[] s = Address.Split(' ');
                     if (s.Length == 4)
                     {
@@ -484,7 +496,7 @@ namespace TianMaoTaoBao_WholePage
                         if (GetProvinceCode(s[0]) == "token失效")
                         {
                             IsShiXiao = true;
-                            this.Invoke(addxt, System.DateTime.Now.ToString("HH:ss") + "登录已失效，请去拼多多采购账号管理重新登录" + "\r\n");
+                            this.Invoke(addxt, System.DateTime.Now.ToString("HH:mm") + "登录已失效，请去拼多多采购账号管理重新登录" + "\r\n");
                         }
                         else
                         {
@@ -495,10 +507,10 @@ namespace TianMaoTaoBao_WholePage
                             string dis_id = GetDistrictCode(s[2], city_id);
                             string dizhi = s[3];
                             string adress_url = "http://mobile.yangkeduo.com/proxy/api/api/origenes/address?pdduid=1234567890123";
-                            // Built by string concatenation without JSON escaping. A quote in the
-                            // name or address would break the body. The region ids are inserted
-                            // unquoted as numbers, so an empty id also yields invalid JSON.
-                            string pencstr = "{\"name\":\"" + people + "\",\"mobile\":\"" + tel + "\",\"province_id\":" + provice_id + ",\"city_id\":" + city_id + ",\"district_id\":" + dis_id + ",\"address\":\"" + dizhi + "\",\"is_default\":\"0\"}";
+                            // The texts are JSON-encoded, so a quote in the name or address stays
+                            // inside its string. The region ids are inserted unquoted as numbers, so
+                            // an empty id yields invalid JSON.
+                            string pencstr = "{\"name\":" + Newtonsoft.Json.JsonConvert.ToString(people) + ",\"mobile\":" + Newtonsoft.Json.JsonConvert.ToString(tel) + ",\"province_id\":" + provice_id + ",\"city_id\":" + city_id + ",\"district_id\":" + dis_id + ",\"address\":" + Newtonsoft.Json.JsonConvert.ToString(dizhi) + ",\"is_default\":\"0\"}";
                             string resAddress = common.HttpHelper.HttpPost35(adress_url, pencstr, "utf-8", token, "", "");
                             adrress_model mod = Newtonsoft.Json.JsonConvert.DeserializeObject<adrress_model>(resAddress);
                             // A null or unparsable response throws here, and address_id stays
@@ -510,10 +522,18 @@ namespace TianMaoTaoBao_WholePage
                             resAddress = common.HttpHelper.HttpPost35(adress_url, pencstr, "utf-8", token, "", "");
                         }
                     }
+                    else
+                    {
+                        this.Invoke(addxt, System.DateTime.Now.ToString("HH:mm") + "自动设置收货地址失败，请手动设置！" + "\r\n");
+                    }
                 }
             }
             catch (Exception)
             {
+                if (IsHandleCreated)
+                {
+                    this.Invoke(new AddTxtLog(AddTxt), System.DateTime.Now.ToString("HH:mm") + "自动设置收货地址失败，请手动设置！" + "\r\n");
+                }
             }
         }
 
@@ -550,7 +570,7 @@ namespace TianMaoTaoBao_WholePage
             while (kaituan == true)
             {
                 AddTxtLog addxt = new AddTxtLog(AddTxt);
-                this.Invoke(addxt, System.DateTime.Now.ToString("HH:ss") + "正在准备付款页面" + "\r\n");
+                this.Invoke(addxt, System.DateTime.Now.ToString("HH:mm") + "正在准备付款页面" + "\r\n");
                 //已开团页面
                 string content = "";
                 content = webBrowser1.GetMainFrame().GetSourceAsync().Result;
@@ -562,13 +582,13 @@ namespace TianMaoTaoBao_WholePage
                     string ss = "orderSn\":\"";
                     string ss1 = "\",\"payTime";
                     // The first orderSn and price found in the source are taken as the purchase
-                    // number and purchase price.
+                    // number and purchase price; one that is not found is saved empty.
                     List<string> result = BaseTools.str_FindStr(content, ss, ss1, 0, false, false, false, "", "", "", "");
                     ss = "price\":\"";
                     ss1 = "\",\"duoPrice";
                     List<string> result2 = BaseTools.str_FindStr(content, ss, ss1, 0, false, false, false, "", "", "", "");
                     //采购单编号 采购价 采购账号 采购日期
-                    string sql = " update Order_Info set BuyOrderNo='" + SqlText(result[0]) + "',PurchasingPrice='" + SqlText(result2[0]) + "',PurchasingAccount='" + SqlText(caigouzh) + "',PurchasingTime='" + Helper.GetTimeStamp(DateTime.Now) + "' where OrderNo='" + SqlText(OrderIds) + "'   ";
+                    string sql = " update Order_Info set BuyOrderNo='" + SqlText(result.FirstOrDefault()) + "',PurchasingPrice='" + SqlText(result2.FirstOrDefault()) + "',PurchasingAccount='" + SqlText(caigouzh) + "',PurchasingTime='" + Helper.GetTimeStamp(DateTime.Now) + "' where OrderNo='" + SqlText(OrderIds) + "'   ";
                     SQLiteHelper.CUDData(sql, Order_Db);
                     //删除临时收货地址
                     if (address_id != "" && IsShiXiao != true)
@@ -577,7 +597,7 @@ namespace TianMaoTaoBao_WholePage
                         string delRes = common.HttpHelper.HttpDELETE(url, "", "utf-8", token);
                     }
                     //添加拼多多备注
-                    this.Invoke(addxt, System.DateTime.Now.ToString("HH:ss") + "付款完成" + "\r\n");
+                    this.Invoke(addxt, System.DateTime.Now.ToString("HH:mm") + "付款完成" + "\r\n");
                     System.Data.DataTable dt = new System.Data.DataTable();
                     dt = SQLiteHelper.QueryData("select * from Order_Info where OrderNo = '" + SqlText(OrderIds) + "' ", Order_Db);
                     string shopname = "";
@@ -603,11 +623,11 @@ namespace TianMaoTaoBao_WholePage
                         // response.
                         if (resRemake.Contains("\"success\":true"))
                         {
-                            this.Invoke(addxt, System.DateTime.Now.ToString("HH:ss") + "正在添加拼多多备注！" + "\r\n");
+                            this.Invoke(addxt, System.DateTime.Now.ToString("HH:mm") + "正在添加拼多多备注！" + "\r\n");
                         }
                         else
                         {
-                            this.Invoke(addxt, System.DateTime.Now.ToString("HH:ss") + "添加拼多多备注失败，请手动添加！" + "\r\n");
+                            this.Invoke(addxt, System.DateTime.Now.ToString("HH:mm") + "添加拼多多备注失败，请手动添加！" + "\r\n");
                         }
                     }
                     BaseTools.wait(2);
@@ -623,10 +643,11 @@ namespace TianMaoTaoBao_WholePage
                         }
                         if (link_list.Count > 0)
                         {
-                            this.Invoke(addxt, System.DateTime.Now.ToString("HH:ss") + "正在跳转下一单" + "\r\n");
-                            // Both flags are cleared before loading, so that the new Pay and
-                            // AutoRemake threads started by BindPage wait for the next order's
-                            // pages.
+                            this.Invoke(addxt, System.DateTime.Now.ToString("HH:mm") + "正在跳转下一单" + "\r\n");
+                            // The flags are cleared before loading, so that the new Get_xiadan,
+                            // AutoRemake and Pay threads started by BindPage wait for the next
+                            // order's pages.
+                            goodurl = false;
                             Buyurl = false;
                             kaituan = false;
                             webBrowser1.Load(link_list[0].Split(',')[0]);
@@ -638,12 +659,14 @@ namespace TianMaoTaoBao_WholePage
                             this.Invoke(bin);
                         }
                     }
-                    else
+                    // Reached once no link is left: a single order, or the last of a list. The
+                    // loop ends here.
+                    if (link_list.Count == 0)
                     {
-                        // Reached only when link_list was empty before the removal above.
+                        kaituan = false;
                         if (checkBox1.Checked)
                         {
-                            this.Invoke(addxt, System.DateTime.Now.ToString("HH:ss") + "采购结束" + "\r\n");
+                            this.Invoke(addxt, System.DateTime.Now.ToString("HH:mm") + "采购结束" + "\r\n");
                             // Writes SendUrl=1 to the INI file before ending the "CaiGou" process.
                             TianMaoTaoBao_WholePage.common.INIhelp.SetValue("SendUrl", "1");
                             TianMaoTaoBao_WholePage.common.Helper.KillProcess("CaiGou");
