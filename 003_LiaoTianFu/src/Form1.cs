@@ -352,7 +352,8 @@ namespace LiaoTianFu
                 // after the loop, not one per row.
                 int num = 0;
                 int num2 = 0;
-                this.lv_DpShow.Items.Clear();
+                // The list belongs to the UI thread, as in AddLv.
+                base.Invoke(new MethodInvoker(this.lv_DpShow.Items.Clear));
                 DataTable dataTable = SQLiteHelper.QueryData("select * from Dp_Info", text);
                 if (dataTable != null && dataTable.Rows.Count > 0)
                 {
