@@ -33,7 +33,7 @@ namespace Tests
         {
             string dir = Work.NewFolder();
             string file = dir + "\\Order.sqlite";
-            SQLiteHelper.CUDData(File.ReadAllText(Path.Combine(Stub.Root, "001_TianMaoTaoBaoWholePage", "sql", "Order.sql")), file);
+            SQLiteHelper.CUDData(File.ReadAllText(Path.Combine(Stub.Root, "TianMaoTaoBao_WholePage", "sql", "Order.sql")), file);
             Assert.Equal(1, SQLiteHelper.CUDData("insert into Order_Info (OrderNo, ReceiverPeople) values ('T1', 'O''Neil')", file));
             Assert.True(File.Exists(Path.Combine(dir, "Order.sqlite")));
             Assert.Equal("O'Neil", SQLiteHelper.QueryData("select * from Order_Info where OrderNo = 'T1'", file).Rows[0]["ReceiverPeople"]);

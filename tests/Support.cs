@@ -242,7 +242,7 @@ namespace Tests
             {
                 conn.Open();
                 SqliteCommand create = conn.CreateCommand();
-                create.CommandText = File.ReadAllText(Path.Combine(Stub.Root, "001_TianMaoTaoBaoWholePage", "sql", schema));
+                create.CommandText = File.ReadAllText(Path.Combine(Stub.Root, "TianMaoTaoBao_WholePage", "sql", schema));
                 create.ExecuteNonQuery();
                 foreach (Dictionary<string, string> row in rows)
                 {
