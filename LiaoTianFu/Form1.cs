@@ -35,7 +35,7 @@ namespace LiaoTianFu
         /// Handle of the child currently placed at (0,0). It is the one moved away before another
         /// is shown.
         /// </summary>
-        private nint lastjubing = (nint)0L;
+        private nint lastjubing = 0;
 
         /// <summary>
         /// Container size captured after embedding. It is used both to size a shown child and to
@@ -61,9 +61,9 @@ namespace LiaoTianFu
 
         private double fuwuqi_time_ = 0.0;
 
-        private nint fujubing = (nint)0L;
+        private nint fujubing = 0;
 
-        private nint QianRujubing = (nint)0L;
+        private nint QianRujubing = 0;
 
         private IContainer components = null;
 
@@ -185,9 +185,9 @@ namespace LiaoTianFu
         {
             this.lv_DpShow.Items.Clear();
             List<string> list = new List<string>();
-            int num = 0;
+            int row = 0;
             ListViewItem lv0001 = new ListViewItem();
-            lv0001.Text = (num + 1).ToString();
+            lv0001.Text = (row + 1).ToString();
             lv0001.SubItems.Add("pelmemex");
             lv0001.SubItems.Add("已授权");
             this.lv_DpShow.Items.Add(lv0001);
@@ -195,30 +195,30 @@ namespace LiaoTianFu
             this.fujubing = Form1.FindWindow(null, "拼多多客服聊天");
             // The container is found by its window text, so this must match groupBox1.Text set in
             // InitializeComponent. A mismatch yields a zero handle.
-            this.QianRujubing = Form1.FindWindowEx(this.fujubing, (nint)0L, null, "等待嵌入");
-            int num2 = 0;
-            while (num2 < list.Count)
+            this.QianRujubing = Form1.FindWindowEx(this.fujubing, 0, null, "等待嵌入");
+            int i = 0;
+            while (i < list.Count)
             {
                 // Children start one at a time because each is located by its shared window title.
                 // Starting the next one before the previous window is found could attach the wrong
                 // window.
-                Form1.StartProc(Directory.GetCurrentDirectory() + "\\Child_page.exe", list[num2]);
+                Form1.StartProc(Directory.GetCurrentDirectory() + "\\Child_page.exe", list[i]);
                 // The child gets 1 s to create its window. If it is slower, FindWindow returns
                 // zero and the zero handle is stored for this shop.
                 Thread.Sleep(1000);
-                nint num3 = Form1.FindWindow(null, "chatOnline");
-                Form1.SetParent(num3, this.QianRujubing);
+                nint jubing = Form1.FindWindow(null, "chatOnline");
+                Form1.SetParent(jubing, this.QianRujubing);
                 // 1325x660 matches the container's 1325-wide designer size, so the first child
                 // fills it.
-                Form1.MoveWindow(num3, 0, 0, 1325, 660, true);
+                Form1.MoveWindow(jubing, 0, 0, 1325, 660, true);
                 // On a duplicate key the first handle is kept, but lastjubing still moves to the
                 // newer window.
-                if (!this.dic_jubing.ContainsKey(list[num2]))
+                if (!this.dic_jubing.ContainsKey(list[i]))
                 {
-                    this.dic_jubing.Add(list[num2], num3);
+                    this.dic_jubing.Add(list[i], jubing);
                 }
-                this.lastjubing = num3;
-                num2++;
+                this.lastjubing = jubing;
+                i++;
             }
             Program.appInfo.dic_jubing = this.dic_jubing;
             Program.appInfo.Save();
@@ -228,9 +228,6 @@ namespace LiaoTianFu
 
         public static void StartProc(string ProcName, string args)
         {
-            ProcessStartInfo processStartInfo = new ProcessStartInfo();
-            processStartInfo.FileName = ProcName;
-            processStartInfo.Arguments = args;
             Process process = new Process();
             process.StartInfo.FileName = ProcName;
             process.StartInfo.Arguments = args;
@@ -247,7 +244,7 @@ namespace LiaoTianFu
         private void button1_Click(object sender, EventArgs e)
         {
             nint parent = Form1.FindWindow(null, "测试父窗体");
-            nint container = Form1.FindWindowEx(parent, (nint)0L, null, "等待嵌入");
+            nint container = Form1.FindWindowEx(parent, 0, null, "等待嵌入");
             MessageBox.Show(container.ToString());
             nint child = Form1.FindWindow(null, "测试子窗体");
             MessageBox.Show(child.ToString());
@@ -301,32 +298,28 @@ namespace LiaoTianFu
         {
             try
             {
-                string value = "1";
-                if (value == "1")
+                if (this.lv_DpShow.SelectedItems.Count > 0 && e.Button == MouseButtons.Left)
                 {
-                    if (this.lv_DpShow.SelectedItems.Count > 0 && e.Button == MouseButtons.Left)
+                    // Only rows built by chongxinLv carry the row id in Tag. For any other
+                    // row, Tag is null and the catch ends the handler.
+                    string id = this.lv_DpShow.SelectedItems[0].Tag.ToString();
+                    // Single quotes are doubled so the id stays inside the SQL string literal.
+                    string cmdText = string.Concat("select * from  Dp_Info  where id='", id.Replace("'", "''"), "' ");
+                    DataTable dataTable = SQLiteHelper.QueryData(cmdText, Directory.GetCurrentDirectory() + "\\dp.sqlite");
+                    if (dataTable != null && dataTable.Rows.Count > 0)
                     {
-                        // Only rows built by chongxinLv carry the row id in Tag. For any other
-                        // row, Tag is null and the catch ends the handler.
-                        string text = this.lv_DpShow.SelectedItems[0].Tag.ToString();
-                        // Single quotes are doubled so the id stays inside the SQL string literal.
-                        string cmdText = string.Concat("select * from  Dp_Info  where id='", text.Replace("'", "''"), "' ");
-                        DataTable dataTable = SQLiteHelper.QueryData(cmdText, Directory.GetCurrentDirectory() + "\\dp.sqlite");
-                        if (dataTable != null && dataTable.Rows.Count > 0)
+                        string dpNo = dataTable.Rows[0]["Dp_no"].ToString();
+                        if (this.dic_jubing.ContainsKey(dpNo) && this.lastjubing != this.dic_jubing[dpNo])
                         {
-                            string text2 = dataTable.Rows[0]["Dp_no"].ToString();
-                            if (this.dic_jubing.ContainsKey(text2) && this.lastjubing != this.dic_jubing[text2])
-                            {
-                                Form1.MoveWindow(this.lastjubing, this.fu_Width + 1, this.fu_Hight + 1, this.fu_Width, this.fu_Hight, true);
-                                Form1.MoveWindow(this.dic_jubing[text2], 0, 0, this.fu_Width, this.fu_Hight, true);
-                                this.lastjubing = this.dic_jubing[text2];
-                            }
+                            Form1.MoveWindow(this.lastjubing, this.fu_Width + 1, this.fu_Hight + 1, this.fu_Width, this.fu_Hight, true);
+                            Form1.MoveWindow(this.dic_jubing[dpNo], 0, 0, this.fu_Width, this.fu_Hight, true);
+                            this.lastjubing = this.dic_jubing[dpNo];
                         }
-                        // The list is rebuilt after switching so that status colours reflect the
-                        // current database state.
-                        this.lv_DpShow.Items.Clear();
-                        this.chongxinLv();
                     }
+                    // The list is rebuilt after switching so that status colours reflect the
+                    // current database state.
+                    this.lv_DpShow.Items.Clear();
+                    this.chongxinLv();
                 }
             }
             catch (Exception)
@@ -342,77 +335,77 @@ namespace LiaoTianFu
         {
             try
             {
-                PalyMp3dele method = boFangMp3;
-                string text = Directory.GetCurrentDirectory() + "\\dp.sqlite";
-                if (!File.Exists(text))
+                PalyMp3dele playMp3 = boFangMp3;
+                string dbFile = Directory.GetCurrentDirectory() + "\\dp.sqlite";
+                if (!File.Exists(dbFile))
                 {
                     return;
                 }
-                // num records that at least one shop is not authorised. It triggers a single alert
-                // after the loop, not one per row.
-                int num = 0;
-                int num2 = 0;
+                // expired records that at least one shop is not authorised. It triggers a single
+                // alert after the loop, not one per row.
+                int expired = 0;
+                int unreadPlayed = 0;
                 // The list belongs to the UI thread, as in AddLv.
                 base.Invoke(new MethodInvoker(this.lv_DpShow.Items.Clear));
-                DataTable dataTable = SQLiteHelper.QueryData("select * from Dp_Info", text);
+                DataTable dataTable = SQLiteHelper.QueryData("select * from Dp_Info", dbFile);
                 if (dataTable != null && dataTable.Rows.Count > 0)
                 {
-                    num2 = 0;
-                    int num3 = 0;
-                    while (num3 < dataTable.Rows.Count)
+                    unreadPlayed = 0;
+                    int i = 0;
+                    while (i < dataTable.Rows.Count)
                     {
                         ListViewItem listViewItem = new ListViewItem();
-                        listViewItem.Text = dataTable.Rows[num3]["Dp_no"].ToString();
-                        listViewItem.SubItems.Add((dataTable.Rows[num3]["code"].ToString() == "1") ? "已授权" : "已失效");
-                        listViewItem.SubItems.Add((dataTable.Rows[num3]["msg_state"].ToString() == "1") ? "有" : "无");
-                        if (dataTable.Rows[num3]["code"].ToString() != "1")
+                        listViewItem.Text = dataTable.Rows[i]["Dp_no"].ToString();
+                        listViewItem.SubItems.Add((dataTable.Rows[i]["code"].ToString() == "1") ? "已授权" : "已失效");
+                        listViewItem.SubItems.Add((dataTable.Rows[i]["msg_state"].ToString() == "1") ? "有" : "无");
+                        if (dataTable.Rows[i]["code"].ToString() != "1")
                         {
                             listViewItem.BackColor = Color.Red;
-                            num = 1;
+                            expired = 1;
                         }
-                        if (dataTable.Rows[num3]["msg_state"].ToString() == "1")
+                        if (dataTable.Rows[i]["msg_state"].ToString() == "1")
                         {
                             listViewItem.BackColor = Color.Yellow;
-                            // num2 limits the unread sound to once per refresh, however many rows
-                            // have unread messages.
-                            if (base.IsHandleCreated && num2 == 0)
+                            // unreadPlayed limits the unread sound to once per refresh, however
+                            // many rows have unread messages.
+                            if (base.IsHandleCreated && unreadPlayed == 0)
                             {
                                 // Invoke is synchronous, so each call finishes on the UI thread
                                 // before the loop continues. Rows are therefore added in query
                                 // order.
-                                base.Invoke(method, Directory.GetCurrentDirectory() + "\\虾皮未读提醒.mp3");
-                                num2 = 1;
+                                base.Invoke(playMp3, Directory.GetCurrentDirectory() + "\\虾皮未读提醒.mp3");
+                                unreadPlayed = 1;
                             }
                         }
-                        else if (dataTable.Rows[num3]["code"].ToString() == "1")
+                        else if (dataTable.Rows[i]["code"].ToString() == "1")
                         {
                             listViewItem.BackColor = Color.White;
                         }
-                        listViewItem.Tag = dataTable.Rows[num3]["id"].ToString();
+                        listViewItem.Tag = dataTable.Rows[i]["id"].ToString();
                         // Without a window handle Invoke would throw. Rows read before the handle
                         // exists are dropped.
                         if (base.IsHandleCreated)
                         {
-                            AddLvv method2 = AddLv;
-                            base.Invoke(method2, listViewItem);
+                            AddLvv addLv = AddLv;
+                            base.Invoke(addLv, listViewItem);
                         }
-                        num3++;
+                        i++;
                     }
                     // The expiry alert honours the settings saved in storage, not the current
                     // control state. Mode 1 plays the bundled file and mode 2 plays the user's
                     // path.
-                    if (num == 1 && Helper.GetValue("cb_voiceTiXing") == "1")
+                    if (expired == 1 && Helper.GetValue("cb_voiceTiXing") == "1")
                     {
                         if (Helper.GetValue("rb_TiShi") == "1")
                         {
                             if (base.IsHandleCreated)
                             {
-                                base.Invoke(method, Directory.GetCurrentDirectory() + "\\DxTiShi.mp3");
+                                base.Invoke(playMp3, Directory.GetCurrentDirectory() + "\\DxTiShi.mp3");
                             }
                         }
                         else if (Helper.GetValue("rb_TiShi") == "2" && base.IsHandleCreated)
                         {
-                            base.Invoke(method, Helper.GetValue("txt_mp3path"));
+                            base.Invoke(playMp3, Helper.GetValue("txt_mp3path"));
                         }
                     }
                 }
@@ -437,9 +430,9 @@ namespace LiaoTianFu
         {
             try
             {
-                Form1.mciSendString("close tishi", null, 0, (nint)0L);
-                Form1.mciSendString("open \"" + mp3Path + "\" type mpegvideo alias tishi", null, 0, (nint)0L);
-                Form1.mciSendString("play tishi", null, 0, (nint)0L);
+                Form1.mciSendString("close tishi", null, 0, 0);
+                Form1.mciSendString("open \"" + mp3Path + "\" type mpegvideo alias tishi", null, 0, 0);
+                Form1.mciSendString("play tishi", null, 0, 0);
             }
             catch (Exception)
             {
@@ -606,10 +599,10 @@ namespace LiaoTianFu
                             // The wait is 800 ms, shorter than the 1 s used at startup. A slow
                             // child yields a zero handle that is retried on the next tick.
                             Thread.Sleep(800);
-                            nint num = Form1.FindWindow(null, "chatOnline");
-                            Form1.SetParent(num, this.QianRujubing);
-                            Form1.MoveWindow(num, this.fu_Width + 1, this.fu_Hight + 1, this.fu_Width, this.fu_Hight, true);
-                            this.dic_jubing[key] = num;
+                            nint jubing = Form1.FindWindow(null, "chatOnline");
+                            Form1.SetParent(jubing, this.QianRujubing);
+                            Form1.MoveWindow(jubing, this.fu_Width + 1, this.fu_Hight + 1, this.fu_Width, this.fu_Hight, true);
+                            this.dic_jubing[key] = jubing;
                         }
                     }
                 }
