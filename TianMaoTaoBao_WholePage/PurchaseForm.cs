@@ -40,9 +40,8 @@ namespace TianMaoTaoBao_WholePage
 
         private void PurchaseForm_Load(object sender, EventArgs e)
         {
-            DataTable dt = new DataTable();
             // Only the first matching row is shown.
-            dt = SQLiteHelper.QueryData("select * from Order_Info where OrderNo = '" + SqlText(Program.OrderNo) + "' ", Order_Db);
+            DataTable dt = SQLiteHelper.QueryData("select * from Order_Info where OrderNo = '" + SqlText(Program.OrderNo) + "' ", Order_Db);
             if (dt.Rows.Count > 0)
             {
                 string img = dt.Rows[0]["Thumb_url"].ToString();
@@ -62,8 +61,7 @@ namespace TianMaoTaoBao_WholePage
                 textBox2.Text = dt.Rows[0]["ReceiverAddress"].ToString();
                 textBox1.Text = dt.Rows[0]["PddRemake"].ToString();
             }
-            string caigouurl = "";
-            caigouurl = Program.caigouUrl;
+            string caigouurl = Program.caigouUrl;
             txt_wangzhi.Text = caigouurl;
             string cacheurl = "";
             // Each site gets its own cache directory, so their cookies and sessions are kept
@@ -203,11 +201,6 @@ namespace TianMaoTaoBao_WholePage
             ICookieManager manager = Cef.GetGlobalCookieManager();
             manager.VisitAllCookies(visitor);
 
-            var c = MyCookies;
-            string cookieStr = null;
-            MyCookies.TryGetValue("_m_h5_tk", out cookieStr);
-
-            var url = e.Browser.MainFrame.Url;
             if (!string.IsNullOrEmpty(uname))
             {
                 if (e.Browser.MainFrame.Url.Contains("login.taobao.com/member/login.jhtml"))
@@ -263,7 +256,7 @@ namespace TianMaoTaoBao_WholePage
             }
         }
         public delegate void AddLable(String name);
-        public void qingkong(String name)
+        public void ShowNick(String name)
         {
             lb_dltb.Text = "淘宝：" + name + "";
         }
@@ -287,7 +280,7 @@ namespace TianMaoTaoBao_WholePage
                 string username = TianMaoTaoBao_WholePage.common.Helper.GetZhongjianStr(skulist, yanqian, yanhoud, "", "", 1, 1);
                 if (username != "")
                 {
-                    AddLable add = new AddLable(qingkong);
+                    AddLable add = new AddLable(ShowNick);
                     // The label is changed through Invoke because this code runs off the UI
                     // thread.
                     this.Invoke(add, new object[] { username });
@@ -340,15 +333,14 @@ namespace TianMaoTaoBao_WholePage
                     }
                 }
                 
-                string itemUrl = "";
-                itemUrl = Program.caigouUrl;
+                string itemUrl = Program.caigouUrl;
                 //获取颜色尺码信息
                 string yanse = "";
                 string chima = "";
                 string sku1 = "";
                 string specstr = lb_spec.Text;
                 string itemid;
-                string bsg;
+                string matched;
                 if (checkBox3.Checked && !string.IsNullOrEmpty(specstr))
                 {
                     // The spec splits on the ASCII comma only. For example, "Red,XL" gives yanse
@@ -357,15 +349,15 @@ namespace TianMaoTaoBao_WholePage
                     {
                         yanse = specstr.Split(',')[0];
                         chima = specstr.Split(',')[1];
-                         bsg = GetSkuID(itemUrl, yanse, chima,out itemid);
+                         matched = GetSkuID(itemUrl, yanse, chima,out itemid);
                     }
                     else
                     {
                         sku1 = specstr;
-                        bsg = GetSkuID(itemUrl, sku1, "", out itemid);
+                        matched = GetSkuID(itemUrl, sku1, "", out itemid);
                         // Only a single-part spec reports a failed match. A two-part spec shows no
                         // message.
-                        if (bsg == "0")
+                        if (matched == "0")
                         {
                             MessageBox.Show("规格未匹配到，请手动选择！");
                         }
@@ -466,19 +458,16 @@ namespace TianMaoTaoBao_WholePage
                 while (zhifuflag)
                 {
                     //获取淘宝订单号，保存至数据库
-                    string source = "";
-                    source = webBrowser1.GetMainFrame().GetSourceAsync().Result;
+                    string source = webBrowser1.GetMainFrame().GetSourceAsync().Result;
                     if (source.Contains("支付宝已收到您的付款"))
                     {
-                        string type = "1";
                         string huoid = Program.OrderNo;
                         string shopname = Program.ShopName;
                         string caigouname = lb_dltb.Text.Replace("淘宝：", "");
 
-                        string taobaono = source;
                         string q = "biz_order_id=";
                         string h = "&";
-                        string biz_order_id = common.Helper.GetZhongjianStr(taobaono, q, h, "", "", 1, 0);
+                        string biz_order_id = common.Helper.GetZhongjianStr(source, q, h, "", "", 1, 0);
                         // The Price column is overwritten with the amount actually paid. The
                         // purchasing account is the nickname shown in lb_dltb, with the label
                         // prefix removed.
@@ -576,7 +565,7 @@ namespace TianMaoTaoBao_WholePage
                     string chanshu = Helper.GetZhongjianStr(sku1, "<span>", "</span>", "", "", 1, 1);
                     if (chanshu == yanse || chanshu == chima)
                     {
-                        string addlejs = Helper.GetZhongjianStr(sku1, "\"", "\"", "", "", 1, 1);
+                        string dataValue = Helper.GetZhongjianStr(sku1, "\"", "\"", "", "", 1, 1);
                         if (jslen != "")
                         {
                             for (int i = 0; i < Convert.ToInt32(jslen); i++)
@@ -592,7 +581,7 @@ namespace TianMaoTaoBao_WholePage
                                 }
                                 if (js.Result.Result != null)
                                 {
-                                    if (addlejs == js.Result.Result.ToString())
+                                    if (dataValue == js.Result.Result.ToString())
                                     {
                                         // An option that already has the tb-selected class is
                                         // neither clicked again nor counted, so flag counts only
@@ -642,7 +631,7 @@ namespace TianMaoTaoBao_WholePage
                             }
                             if (chanshu == yanse || chanshu == chima)
                             {
-                                string addlejs = Helper.GetZhongjianStr(sku1, "\"", "\"", "", "", 1, 1);
+                                string dataValue = Helper.GetZhongjianStr(sku1, "\"", "\"", "", "", 1, 1);
                                 if (jslen != "")
                                 {
                                     for (int i = 0; i < Convert.ToInt32(jslen); i++)
@@ -658,7 +647,7 @@ namespace TianMaoTaoBao_WholePage
                                         }
                                         if (js.Result.Result != null)
                                         {
-                                            if (addlejs == js.Result.Result.ToString())
+                                            if (dataValue == js.Result.Result.ToString())
                                             {
                                                 if (leixing != "tb-selected")
                                                 {

@@ -67,7 +67,6 @@ namespace TianMaoTaoBao_WholePage
             AddTxtLog addxt = new AddTxtLog(AddTxt);
             this.Invoke(addxt, System.DateTime.Now.ToString("HH:mm") + "正在准备采购链接" + "\r\n");
             string url = "";
-            string url2 = "";
             // The URL list and order list are paired by position, so the order list needs at least
             // as many entries as the URL list. Each pair is stored as "url,order", which assumes
             // neither part contains a comma.
@@ -94,8 +93,7 @@ namespace TianMaoTaoBao_WholePage
             // BindPage reads OrderIds, so it has to run after OrderIds is set above.
             BindPage();
             //缓存
-            string cache = "";
-            cache = System.IO.Directory.GetCurrentDirectory() + "\\Cache\\" + "Pdd";
+            string cache = System.IO.Directory.GetCurrentDirectory() + "\\Cache\\" + "Pdd";
             if (!System.IO.Directory.Exists(cache))
             {
                 System.IO.Directory.CreateDirectory(cache);
@@ -142,8 +140,7 @@ namespace TianMaoTaoBao_WholePage
         {
             AddTxtLog addxt = new AddTxtLog(AddTxt);
             this.Invoke(addxt, System.DateTime.Now.ToString("HH:mm") + "正在准备采购信息" + "\r\n");
-            System.Data.DataTable dt = new System.Data.DataTable();
-            dt = SQLiteHelper.QueryData("select * from Order_Info where OrderNo = '" + SqlText(OrderIds) + "' ", Order_Db);
+            System.Data.DataTable dt = SQLiteHelper.QueryData("select * from Order_Info where OrderNo = '" + SqlText(OrderIds) + "' ", Order_Db);
             if (dt.Rows.Count > 0)
             {
                 string shopPic = dt.Rows[0]["Thumb_url"].ToString();
@@ -162,10 +159,9 @@ namespace TianMaoTaoBao_WholePage
                 textBox1.Text = dt.Rows[0]["PddRemake"].ToString();
             }
 
-            System.Data.DataTable dr = new System.Data.DataTable();
             // PurchasePlatformType '1' with IsDefault '1' selects the default account. If several
             // rows match, the first one wins.
-            dr = SQLiteHelper.QueryData("select * from Purchase_Info where IsDefault='1' and PurchasePlatformType='1' ", Purchase_Db);
+            System.Data.DataTable dr = SQLiteHelper.QueryData("select * from Purchase_Info where IsDefault='1' and PurchasePlatformType='1' ", Purchase_Db);
             if (dr.Rows.Count > 0)
             {
                 caigouzh = dr.Rows[0]["PurchaseLoginCode"].ToString();
@@ -180,7 +176,7 @@ namespace TianMaoTaoBao_WholePage
             trd.IsBackground = true;
             trd.Start();
             //点击开团购买
-            trd = new Thread((System.Threading.ThreadStart)(() => Pay()));
+            trd = new Thread(() => Pay());
             trd.IsBackground = true;
             trd.Start();
         }
@@ -259,10 +255,6 @@ namespace TianMaoTaoBao_WholePage
             // The visit is asynchronous, so MyCookies and ltcook may not yet hold this load's
             // cookies when the checks below run.
             CookieManager.VisitAllCookies(visitor);
-            Dictionary<string, string> cookies = MyCookies;
-            string _m_h5_tk = null;
-            MyCookies.TryGetValue("_m_h5_tk", out _m_h5_tk);
-            string url = e.Browser.MainFrame.Url;
             if (!string.IsNullOrEmpty(uname))
             {
                 if (e.Browser.MainFrame.Url.Contains("mobile.yangkeduo.com/login.html"))
@@ -274,7 +266,7 @@ namespace TianMaoTaoBao_WholePage
             if (e.Browser.MainFrame.Url.Contains("mobile.yangkeduo.com/login.html"))
             {
                 Loginflag = true;
-                AddLable li2 = new AddLable(qingkong);
+                AddLable li2 = new AddLable(ShowLoginPanel);
                 this.Invoke(li2);
             }
 
@@ -474,13 +466,11 @@ namespace TianMaoTaoBao_WholePage
             {
                 AddTxtLog addxt = new AddTxtLog(AddTxt);
                 this.Invoke(addxt, System.DateTime.Now.ToString("HH:mm") + "正在自动设置收货地址" + "\r\n");
-                System.Data.DataTable dr = new System.Data.DataTable();
-                dr = SQLiteHelper.QueryData("select * from Purchase_Info where IsDefault='1' and PurchasePlatformType='1' ", Purchase_Db);
+                System.Data.DataTable dr = SQLiteHelper.QueryData("select * from Purchase_Info where IsDefault='1' and PurchasePlatformType='1' ", Purchase_Db);
                 if (dr.Rows.Count > 0)
                 {
                     token = dr.Rows[0]["PddToken"].ToString();
-                    System.Data.DataTable dt = new System.Data.DataTable();
-                    dt = SQLiteHelper.QueryData("select * from Order_Info where OrderNo = '" + SqlText(OrderIds) + "' ", Order_Db);
+                    System.Data.DataTable dt = SQLiteHelper.QueryData("select * from Order_Info where OrderNo = '" + SqlText(OrderIds) + "' ", Order_Db);
                     // Assumes the order row exists. With no row, this throws and the failure is
                     // logged.
                     string Address = dt.Rows[0]["ReceiverAddress"].ToString();
@@ -572,8 +562,7 @@ namespace TianMaoTaoBao_WholePage
                 AddTxtLog addxt = new AddTxtLog(AddTxt);
                 this.Invoke(addxt, System.DateTime.Now.ToString("HH:mm") + "正在准备付款页面" + "\r\n");
                 //已开团页面
-                string content = "";
-                content = webBrowser1.GetMainFrame().GetSourceAsync().Result;
+                string content = webBrowser1.GetMainFrame().GetSourceAsync().Result;
                 // Only these three message texts count as success. Anything else re-polls at once
                 // with no delay.
                 if (content.Contains("</span>拼单成功</div>") || content.Contains("赶快邀请好友来拼单吧") || content.Contains("</span>插队拼单成功</div>"))
@@ -594,21 +583,19 @@ namespace TianMaoTaoBao_WholePage
                     if (address_id != "" && IsShiXiao != true)
                     {
                         string url = "http://mobile.yangkeduo.com/proxy/api/api/origenes/address/delete/" + address_id + "?pdduid=1234567890123";
-                        string delRes = common.HttpHelper.HttpDELETE(url, "", "utf-8", token);
+                        common.HttpHelper.HttpDELETE(url, "", "utf-8", token);
                     }
                     //添加拼多多备注
                     this.Invoke(addxt, System.DateTime.Now.ToString("HH:mm") + "付款完成" + "\r\n");
-                    System.Data.DataTable dt = new System.Data.DataTable();
-                    dt = SQLiteHelper.QueryData("select * from Order_Info where OrderNo = '" + SqlText(OrderIds) + "' ", Order_Db);
+                    System.Data.DataTable dt = SQLiteHelper.QueryData("select * from Order_Info where OrderNo = '" + SqlText(OrderIds) + "' ", Order_Db);
                     string shopname = "";
                     if (dt.Rows.Count > 0)
                     {
                         shopname = dt.Rows[0]["ShopName"].ToString();
                     }
-                    System.Data.DataTable dr = new System.Data.DataTable();
                     // The shop's stored cookie is looked up by the order's ShopName. With no
                     // matching shop, no note is sent.
-                    dr = SQLiteHelper.QueryData("select * from Dp_Info where ShopName='" + SqlText(shopname) + "' ", Dpshop_Db);
+                    System.Data.DataTable dr = SQLiteHelper.QueryData("select * from Dp_Info where ShopName='" + SqlText(shopname) + "' ", Dpshop_Db);
                     if (dr.Rows.Count > 0)
                     {
                         string cook = dr.Rows[0]["Cookie"].ToString();
@@ -693,7 +680,7 @@ namespace TianMaoTaoBao_WholePage
         /// <summary>
         /// Shows the overlay panel that tells the user to log in and save a valid goods URL.
         /// </summary>
-        public void qingkong()
+        public void ShowLoginPanel()
         {
             panel2.Visible = true;
         }
@@ -867,14 +854,10 @@ namespace TianMaoTaoBao_WholePage
 
         /// <summary>
         /// Starts the given executable with the given arguments. If the file can't be started, the
-        /// Win32Exception is ignored. The ProcessStartInfo built first is not used.
+        /// Win32Exception is ignored.
         /// </summary>
         public static void StartProc(string ProcName, string args)
         {
-            System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo();
-            start.FileName = ProcName;
-            start.Arguments = args;
-
             System.Diagnostics.Process executeprocess = new System.Diagnostics.Process();
             executeprocess.StartInfo.FileName = ProcName;
             executeprocess.StartInfo.Arguments = args;
