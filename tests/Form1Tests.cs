@@ -105,7 +105,7 @@ namespace Tests
         }
 
         [Fact]
-        public void L1_embeds_the_chat_window_and_restores_the_voice_settings()
+        public void Embeds_the_chat_window_and_restores_the_voice_settings()
         {
             using (Ui ui = Start("cb_voiceTiXing=1;rb_TiShi=2;txt_mp3path=/tmp/custom.mp3"))
             {
@@ -119,7 +119,7 @@ namespace Tests
         }
 
         [Fact]
-        public void L2_the_voice_settings_are_saved()
+        public void The_voice_settings_are_saved()
         {
             using (Ui ui = Start())
             {
@@ -151,7 +151,7 @@ namespace Tests
         }
 
         [Fact]
-        public void L3_the_list_loads_within_30_seconds_with_status_colours_and_sounds()
+        public void The_list_loads_within_30_seconds_with_status_colours_and_sounds()
         {
             using (Ui ui = Start("cb_voiceTiXing=1;rb_TiShi=1"))
             {
@@ -164,7 +164,7 @@ namespace Tests
         }
 
         [Fact]
-        public void L5_a_dead_chat_window_is_restarted_parked_within_60_seconds_and_L4_its_row_shows_it()
+        public void A_dead_chat_window_is_restarted_parked_within_60_seconds_and_its_row_shows_it()
         {
             using (Ui ui = Start())
             {
@@ -189,7 +189,7 @@ namespace Tests
         }
 
         [Fact]
-        public void L6_the_test_button_plays_the_chosen_sound()
+        public void The_test_button_plays_the_chosen_sound()
         {
             using (Ui ui = Start())
             {
@@ -203,7 +203,7 @@ namespace Tests
         }
 
         [Fact]
-        public void L7_the_countdown_ends_the_program_and_its_chat_windows()
+        public void The_countdown_ends_the_program_and_its_chat_windows()
         {
             Process host = Work.Dummy("LiaoTianFu");
             using (Ui ui = Start(life: 3))
@@ -215,7 +215,7 @@ namespace Tests
         }
 
         [Fact]
-        public void L7_closing_the_window_ends_the_chat_windows()
+        public void Closing_the_window_ends_the_chat_windows()
         {
             Ui ui = Start();
             Assert.NotEmpty(Work.Running("Child_page.exe"));

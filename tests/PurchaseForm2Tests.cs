@@ -83,7 +83,7 @@ namespace Tests
         }
 
         [Fact]
-        public void P1_pairs_the_links_with_the_orders_and_shows_the_first()
+        public void Pairs_the_links_with_the_orders_and_shows_the_first()
         {
             using (Ui ui = Start(Goods + "," + Goods2, "P001,P002"))
             {
@@ -97,7 +97,7 @@ namespace Tests
         }
 
         [Fact]
-        public void P2_the_login_page_shows_the_overlay()
+        public void The_login_page_shows_the_overlay()
         {
             using (Ui ui = Start("https://mobile.yangkeduo.com/login.html", "P001"))
             {
@@ -106,7 +106,7 @@ namespace Tests
         }
 
         [Fact]
-        public void P3_clicks_group_buy_and_the_spec_then_sets_the_address()
+        public void Clicks_group_buy_and_the_spec_then_sets_the_address()
         {
             int mark = stub.Mark;
             using (Ui ui = Start(Goods, "P001"))
@@ -119,7 +119,7 @@ namespace Tests
         }
 
         [Fact]
-        public void P4_on_checkout_saves_the_cookie_and_picks_the_second_payment()
+        public void On_checkout_saves_the_cookie_and_picks_the_second_payment()
         {
             using (Ui ui = Start(Goods, "P001"))
             {
@@ -132,7 +132,7 @@ namespace Tests
         }
 
         [Fact]
-        public void P5_saves_the_bought_order_cleans_up_notes_it_and_ends()
+        public void Saves_the_bought_order_cleans_up_notes_it_and_ends()
         {
             Process caigou = Work.Dummy("CaiGou");
             int mark = stub.Mark;
@@ -156,7 +156,7 @@ namespace Tests
         }
 
         [Fact]
-        public void P6_back_forward_and_refresh_move_the_browser()
+        public void Back_forward_and_refresh_move_the_browser()
         {
             using (Ui ui = Start(Goods, "P001"))
             {
@@ -174,7 +174,7 @@ namespace Tests
         }
 
         [Fact]
-        public void P7_the_login_labels_start_the_account_program()
+        public void The_login_labels_start_the_account_program()
         {
             using (Ui ui = Start("https://mobile.yangkeduo.com/login.html", "P001"))
             {
@@ -189,7 +189,7 @@ namespace Tests
         }
 
         [Fact]
-        public void P8_closing_the_window_ends_the_program()
+        public void Closing_the_window_ends_the_program()
         {
             Process caigou = Work.Dummy("CaiGou");
             Start(Goods, "P001").Dispose();

@@ -46,7 +46,7 @@ namespace Tests
         }
 
         [Fact]
-        public void T1_shows_the_order_summary_and_opens_the_link()
+        public void Shows_the_order_summary_and_opens_the_link()
         {
             using (Ui ui = Start(Tmall, "红色,XL"))
             {
@@ -61,7 +61,7 @@ namespace Tests
         }
 
         [Fact]
-        public void T2_back_forward_and_refresh_move_the_browser()
+        public void Back_forward_and_refresh_move_the_browser()
         {
             using (Ui ui = Start(Tmall, ""))
             {
@@ -80,7 +80,7 @@ namespace Tests
         }
 
         [Fact]
-        public void T3_reads_the_nick_and_ids_and_selects_both_parts_of_the_spec()
+        public void Reads_the_nick_and_ids_and_selects_both_parts_of_the_spec()
         {
             using (Ui ui = Start(Tmall, "红色,XL"))
             {
@@ -92,7 +92,7 @@ namespace Tests
         }
 
         [Fact]
-        public void T3_a_one_part_spec_that_matches_nothing_shows_the_message()
+        public void A_one_part_spec_that_matches_nothing_shows_the_message()
         {
             using (Ui ui = Start(Tmall, "紫色"))
             {
@@ -104,7 +104,7 @@ namespace Tests
         }
 
         [Fact]
-        public void T4_clicks_buy_then_saves_the_cookie_and_fills_the_remark()
+        public void Clicks_buy_then_saves_the_cookie_and_fills_the_remark()
         {
             using (Ui ui = Start(Tmall, "红色,XL", form => Ui.Field<CheckBox>(form, "ck_lijigoumai").Checked = true))
             {
@@ -118,7 +118,7 @@ namespace Tests
         }
 
         [Fact]
-        public void T5_saves_the_paid_order_writes_the_memo_and_ends()
+        public void Saves_the_paid_order_writes_the_memo_and_ends()
         {
             Process caigou = Work.Dummy("CaiGou");
             using (Ui ui = Start(Tmall, ""))
@@ -147,7 +147,7 @@ namespace Tests
         }
 
         [Fact]
-        public void T6_closing_the_window_ends_the_program()
+        public void Closing_the_window_ends_the_program()
         {
             Process caigou = Work.Dummy("CaiGou");
             Ui ui = Start(Tmall, "");
