@@ -146,7 +146,7 @@ namespace TianMaoTaoBao_WholePage
             {
                 MyCookies[obj.Name] = obj.Value;
             }
-            else//如果不存yang，则为此字典增加
+            else//如果不存在，则为此字典增加
             {
                 MyCookies.Add(obj.Name, obj.Value);
             }
